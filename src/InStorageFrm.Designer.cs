@@ -6,6 +6,198 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
     {
         #region Windows 窗体设计器生成的代码
 
+        /// <summary>
+        /// 设计器支持所需的方法
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.imlTreeNode = new ImageList(this.components);
+            this.imgButton = new ImageList(this.components);
+            this.error = new ErrorProvider(this.components) { ContainerControl = this };
+            this.ttpInStorage = new ToolTip(this.components);
+
+            // 按钮栏
+            this.panel1 = new Panel { Dock = DockStyle.Top, Height = 36 };
+            this.btnInStorageOder = new Button { Name = "btnInStorageOder", Text = "新单" };
+            this.btnCancel = new Button { Name = "btnCancel", Text = "取消" };
+            this.btnInStorageFind = new Button { Name = "btnInStorageFind", Text = "查单" };
+            this.btnLoadInPlan = new Button { Name = "btnLoadInPlan", Text = "载入计划" };
+            this.btnInExcel = new Button { Name = "btnInExcel", Text = "导入" };
+            this.btnExcel = new Button { Name = "btnExcel", Text = "导出" };
+            this.btnCheck = new Button { Name = "btnCheck", Text = "检查" };
+            this.btnInStorage = new Button { Name = "btnInStorage", Text = "入库" };
+            this.btnFind = new Button { Name = "btnFind", Text = "查询" };
+            this.btnReport = new Button { Name = "btnReport", Text = "报表" };
+            this.chkNewDataBase = new CheckBox { Name = "chkNewDataBase", Text = "建库", AutoSize = true };
+            Control[] tools = { btnInStorageOder, btnCancel, btnInStorageFind, btnLoadInPlan, btnInExcel, btnExcel, btnCheck, btnInStorage, btnFind, btnReport, chkNewDataBase };
+            for (int i = 0; i < tools.Length; i++)
+            {
+                tools[i].Location = new System.Drawing.Point(8 + i * 82, 6);
+                tools[i].Width = 76;
+            }
+            this.panel1.Controls.AddRange(tools);
+            this.ttpInStorage.SetToolTip(this.btnInStorageFind, "按入库单号或发票单号查找入库单");
+            this.ttpInStorage.SetToolTip(this.btnFind, "查询已经入库的药品");
+            this.ttpInStorage.SetToolTip(this.chkNewDataBase, "建立新的药品库存");
+
+            // 入库单单头
+            this.pnlOrder = new Panel { Dock = DockStyle.Top, Height = 64 };
+            this.lblID = new Label { Text = "入库单号", AutoSize = true };
+            this.txtId = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
+            this.lblNo = new Label { Text = "发票单号", AutoSize = true };
+            this.txtNo = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
+            this.lblVoucherDate = new Label { Text = "发票日期", AutoSize = true };
+            this.dtpVoucherDate = new DateTimePicker { Width = 120, Enabled = false };
+            this.lblInStorageType = new Label { Text = "入库类型", AutoSize = true };
+            this.cboInStorageType = new ComboBox { Width = 120, Enabled = false };
+            this.lblSupplyFactory = new Label { Text = "供应厂商", AutoSize = true };
+            this.cboSupplyFactory = new CalmeVik.BRIMETEC.Ctrl.Combox(this.components) { Name = "cboSupplyFactory", Width = 120 };
+            this.lblUser = new Label { Text = "验收人员", AutoSize = true };
+            this.txtUser = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
+            this.lblMemo = new Label { Text = "备注", AutoSize = true };
+            this.txtMemo = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
+            this.label3 = new Label { Text = "入库日期", AutoSize = true };
+            this.dtpInStorage = new DateTimePicker { Width = 120 };
+            this.lblIsIn = new Label { AutoSize = true, ForeColor = System.Drawing.Color.Red };
+            Control[] header = { lblID, txtId, lblNo, txtNo, lblVoucherDate, dtpVoucherDate, lblInStorageType, cboInStorageType,
+                lblSupplyFactory, cboSupplyFactory, lblUser, txtUser, lblMemo, txtMemo, label3, dtpInStorage };
+            for (int i = 0; i < header.Length; i++)
+                header[i].Location = new System.Drawing.Point(8 + (i / 2 % 4) * 200 + (i % 2) * 60, 8 + (i / 8) * 28);
+            this.lblIsIn.Location = new System.Drawing.Point(810, 10);
+            this.pnlOrder.Controls.AddRange(header);
+            this.pnlOrder.Controls.Add(this.lblIsIn);
+
+            // 建库
+            this.pnlCreateDB = new Panel { Dock = DockStyle.Top, Height = 64, Visible = false };
+            this.picDB = new PictureBox { Location = new System.Drawing.Point(8, 8), Size = new System.Drawing.Size(48, 48) };
+            this.lblCreateDB = new Label { Text = "建库：按条形码或拼音码从字典或库存中查找药品，直接入库", AutoSize = true, Location = new System.Drawing.Point(64, 24) };
+            this.pnlCreateDB.Controls.AddRange(new Control[] { picDB, lblCreateDB });
+
+            // 列表和查找
+            this.panel2 = new Panel { Dock = DockStyle.Top, Height = 30 };
+            this.lblList = new Label { Text = "列表", AutoSize = true, Location = new System.Drawing.Point(8, 8) };
+            this.rdoInStorage = new RadioButton { Text = "入库单", Checked = true, AutoSize = true, Location = new System.Drawing.Point(48, 6) };
+            this.rdoAppendInStorage = new RadioButton { Text = "追加库", AutoSize = true, Location = new System.Drawing.Point(128, 6) };
+            this.rdoDictionary = new RadioButton { Text = "字典", AutoSize = true, Location = new System.Drawing.Point(208, 6) };
+            this.btnDictionary = new Button { Text = "字典目录", Location = new System.Drawing.Point(270, 3) };
+            this.lblBarCode = new Label { Text = "条形码", AutoSize = true, Location = new System.Drawing.Point(370, 8) };
+            this.txtBarCode = new TextBox { Location = new System.Drawing.Point(430, 4), Width = 130 };
+            this.lblChsCode = new Label { Text = "拼音码", AutoSize = true, Location = new System.Drawing.Point(580, 8) };
+            this.txtChsCode = new CalmeVik.BRIMETEC.Ctrl.TextBoxComm { Location = new System.Drawing.Point(630, 4), Width = 130, CharacterCasing = CharacterCasing.Upper };
+            this.panel2.Controls.AddRange(new Control[] { lblList, rdoInStorage, rdoAppendInStorage, rdoDictionary, btnDictionary, lblBarCode, txtBarCode, lblChsCode, txtChsCode });
+
+            // 西药、中药两页：分类树和药品表格
+            this.tbcMedicine = new TabControl { Dock = DockStyle.Fill };
+            this.tabMdcPage = new TabPage { Name = "tabMdcPage", Text = "西药" };
+            this.tabChsMdcPage = new TabPage { Name = "tabChsMdcPage", Text = "中药" };
+            this.spcMdc = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 160 };
+            this.spcMdcChs = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 160 };
+            this.tvwMedicine = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = this.imlTreeNode };
+            this.tvwChsMedicine = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = this.imlTreeNode };
+            this.dgveInStorage = new DataGridExtend();
+            this.dgveInChsStorage = new DataGridExtend();
+            foreach (DataGridExtend grid in new[] { dgveInStorage, dgveInChsStorage })
+            {
+                grid.Dock = DockStyle.Fill;
+                grid.AllowUserToAddRows = false;
+                grid.MultiSelect = false;
+                grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            }
+            this.spcMdc.Panel1.Controls.Add(this.tvwMedicine);
+            this.spcMdc.Panel2.Controls.Add(this.dgveInStorage);
+            this.spcMdcChs.Panel1.Controls.Add(this.tvwChsMedicine);
+            this.spcMdcChs.Panel2.Controls.Add(this.dgveInChsStorage);
+            this.tabMdcPage.Controls.Add(this.spcMdc);
+            this.tabChsMdcPage.Controls.Add(this.spcMdcChs);
+            this.tbcMedicine.TabPages.AddRange(new[] { tabMdcPage, tabChsMdcPage });
+
+            // 状态和翻页
+            this.panel3 = new Panel { Dock = DockStyle.Bottom, Height = 30 };
+            this.panel4 = new Panel { Dock = DockStyle.Fill };
+            this.lblMsg = new Label { AutoSize = true, Location = new System.Drawing.Point(8, 8) };
+            this.lblSum = new Label { AutoSize = true, Location = new System.Drawing.Point(220, 8) };
+            this.panel4.Controls.AddRange(new Control[] { lblMsg, lblSum });
+            this.pnlPage = new Panel { Dock = DockStyle.Right, Width = 400 };
+            this.btnFirst = new Button { Text = "首张", Location = new System.Drawing.Point(0, 3) };
+            this.btnPrevious = new Button { Text = "上一张", Location = new System.Drawing.Point(80, 3) };
+            this.btnNext = new Button { Text = "下一张", Location = new System.Drawing.Point(160, 3) };
+            this.btnLast = new Button { Text = "末张", Location = new System.Drawing.Point(240, 3) };
+            this.lblPages = new Label { AutoSize = true, Location = new System.Drawing.Point(325, 8) };
+            this.pnlPage.Controls.AddRange(new Control[] { btnFirst, btnPrevious, btnNext, btnLast, lblPages });
+            this.panel3.Controls.AddRange(new Control[] { panel4, pnlPage });
+
+            // 右键菜单
+            this.cmsInStorage = new ContextMenuStrip(this.components);
+            this.mnuItemAdd = new ToolStripMenuItem { Name = "mnuItemAdd", Text = "添加(Insert)" };
+            this.mnuItemEdit = new ToolStripMenuItem { Name = "mnuItemEdit", Text = "修改(Home)" };
+            this.mnuItemDelete = new ToolStripMenuItem { Name = "mnuItemDelete", Text = "删除(Del)" };
+            this.tsmEditSpl = new ToolStripSeparator();
+            this.mnuItemInStorage = new ToolStripMenuItem { Name = "mnuItemInStorage", Text = "入库(End)" };
+            this.toolStripMenuItem1 = new ToolStripSeparator();
+            this.mnuItemRefresh = new ToolStripMenuItem { Name = "mnuItemRefresh", Text = "刷新" };
+            this.toolStripMenuItem2 = new ToolStripSeparator();
+            this.mnuExcel = new ToolStripMenuItem { Name = "mnuExcel", Text = "导出" };
+            this.mnuLoadPlan = new ToolStripMenuItem { Name = "mnuLoadPlan", Text = "载入计划" };
+            this.toolStripMenuItem3 = new ToolStripSeparator();
+            this.mnuFind = new ToolStripMenuItem { Name = "mnuFind", Text = "查询" };
+            this.cmsInStorage.Items.AddRange(new ToolStripItem[] { mnuItemAdd, mnuItemEdit, mnuItemDelete, tsmEditSpl, mnuItemInStorage,
+                toolStripMenuItem1, mnuItemRefresh, toolStripMenuItem2, mnuExcel, mnuLoadPlan, toolStripMenuItem3, mnuFind });
+
+            // 事件
+            this.Load += new System.EventHandler(this.InStorageFrm_Load);
+            this.Shown += new System.EventHandler(this.InStorageFrm_Shown);
+            this.tbcMedicine.SelectedIndexChanged += new System.EventHandler(this.tbcMedicine_SelectedIndexChanged);
+            this.tvwMedicine.AfterSelect += new TreeViewEventHandler(this.tvwMedicine_AfterSelect);
+            this.tvwChsMedicine.AfterSelect += new TreeViewEventHandler(this.tvwChsMedicine_AfterSelect);
+            this.dgveInStorage.CellClick += new DataGridViewCellEventHandler(this.dgveInStorage_CellClick);
+            this.dgveInStorage.CellDoubleClick += new DataGridViewCellEventHandler(this.dgveInStorage_CellDoubleClick);
+            this.dgveInStorage.MouseDown += new MouseEventHandler(this.dgveInStorage_MouseDown);
+            this.dgveInStorage.KeyDown += new KeyEventHandler(this.dgveInStorage_KeyDown);
+            this.dgveInChsStorage.CellClick += new DataGridViewCellEventHandler(this.dgveInChsStorage_CellClick);
+            this.dgveInChsStorage.CellDoubleClick += new DataGridViewCellEventHandler(this.dgveInChsStorage_CellDoubleClick);
+            this.dgveInChsStorage.MouseDown += new MouseEventHandler(this.dgveInChsStorage_MouseDown);
+            this.dgveInChsStorage.KeyDown += new KeyEventHandler(this.dgveInChsStorage_KeyDown);
+            this.btnInStorage.Click += new System.EventHandler(this.btnInStorage_Click);
+            this.btnCheck.Click += new System.EventHandler(this.btnCheck_Click);
+            this.btnLoadInPlan.Click += new System.EventHandler(this.btnLoadInPlan_Click);
+            this.btnExcel.Click += new System.EventHandler(this.btnExcel_Click);
+            this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
+            this.btnDictionary.Click += new System.EventHandler(this.btnDictionary_Click);
+            this.btnInStorageOder.Click += new System.EventHandler(this.btnInStorageOder_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnReport.Click += new System.EventHandler(this.btnReport_Click);
+            this.btnFirst.Click += new System.EventHandler(this.btnFirst_Click);
+            this.btnPrevious.Click += new System.EventHandler(this.btnPrevious_Click);
+            this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
+            this.btnLast.Click += new System.EventHandler(this.btnLast_Click);
+            this.btnInStorageFind.Click += new System.EventHandler(this.btnInStorageFind_Click);
+            this.btnInExcel.Click += new System.EventHandler(this.btnInExcel_Click);
+            this.mnuItemAdd.Click += new System.EventHandler(this.mnuItemAdd_Click);
+            this.mnuItemEdit.Click += new System.EventHandler(this.mnuItemEdit_Click);
+            this.mnuItemDelete.Click += new System.EventHandler(this.mnuItemDelete_Click);
+            this.mnuItemInStorage.Click += new System.EventHandler(this.mnuItemInStorage_Click);
+            this.mnuItemRefresh.Click += new System.EventHandler(this.mnuItemRefresh_Click);
+            this.mnuFind.Click += new System.EventHandler(this.mnuFind_Click);
+            this.mnuExcel.Click += new System.EventHandler(this.btnExcel_Click);
+            this.mnuLoadPlan.Click += new System.EventHandler(this.btnLoadInPlan_Click);
+            this.txtBarCode.KeyDown += new KeyEventHandler(this.txtBarCode_KeyDown);
+            this.txtChsCode.KeyDown += new KeyEventHandler(this.txtChsCode_KeyDown);
+            this.rdoInStorage.CheckedChanged += new System.EventHandler(this.rdoAppendInStorage_CheckedChanged);
+            this.rdoAppendInStorage.CheckedChanged += new System.EventHandler(this.rdoAppendInStorage_CheckedChanged);
+            this.rdoDictionary.CheckedChanged += new System.EventHandler(this.rdoAppendInStorage_CheckedChanged);
+            this.cboSupplyFactory.SelectedIndexChanged += new System.EventHandler(this.cboSupplyFactory_SelectedIndexChanged);
+            this.chkNewDataBase.CheckedChanged += new System.EventHandler(this.chkNewDataBase_CheckedChanged);
+
+            // 药品入库
+            this.ClientSize = new System.Drawing.Size(1000, 640);
+            this.Controls.AddRange(new Control[] { tbcMedicine, panel3, panel2, pnlCreateDB, pnlOrder, panel1 });
+            this.Name = "InStorageFrm";
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "药品入库";
+        }
+
+
 
         /// <summary>
         /// 列排序

@@ -52,6 +52,10 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// </summary>
         const string DEFALT_DATE = "1753-01-01";
         CompleteHandler handler;
+        /// <summary>
+        /// 进度回调：经 Completing 转给 Completed 的订阅者
+        /// </summary>
+        CompleteHandler a { get { return Completing; } }
         Control facouCtrl;
         private string MSG_SUM = "总金额：{0}";
         private string MSG_PAGE = "共{0}张";

@@ -1,0 +1,1 @@
+namespace CalmeVik.CSharp.Common { public delegate void CompleteHandler(int present); }

@@ -1,0 +1,27 @@
+using System;
+namespace CalmeVik.BRIMETEC.Model
+{
+    /// <summary>
+    /// 等待入库的中药（含显示名称）
+    /// </summary>
+    public class InChsStorageView
+    {
+        public string ChsMdcID { get; set; }
+        public string ChsCode { get; set; }
+        public int Count { get; set; }
+        public DateTime InDate { get; set; }
+        public string Name { get; set; }
+        public float Price { get; set; }
+        public string ProductionArea { get; set; }
+        public string ProductionAreaCode { get; set; }
+        public string Standards { get; set; }
+        public string SupplyFactory { get; set; }
+        public string SupplyFactoryCode { get; set; }
+        public string Type { get; set; }
+        public string TypeCode { get; set; }
+        public string Unit { get; set; }
+        public string UnitCode { get; set; }
+        public string Worker { get; set; }
+        public string InStorageID { get; set; }
+    }
+}

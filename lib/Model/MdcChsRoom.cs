@@ -1,0 +1,22 @@
+namespace CalmeVik.BRIMETEC.Model
+{
+    /// <summary>
+    /// 中药库存
+    /// </summary>
+    public class MdcChsRoom
+    {
+        public string ID { get; set; }
+        public string ChsCode { get; set; }
+        public string Name { get; set; }
+        public string ProductionAreaCode { get; set; }
+        public string Standards { get; set; }
+        public string TypeCode { get; set; }
+        public string UnitCode { get; set; }
+        public int MaxStorage { get; set; }
+        public int MinStorage { get; set; }
+        public bool IsDiscount { get; set; }
+        public bool IsFraction { get; set; }
+        public float FractionBase { get; set; }
+        public int Discount { get; set; }
+    }
+}

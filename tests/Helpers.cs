@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Concurrent;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EnterStorage.Tests
+{
+    /// <summary>
+    /// 测试用的数据库 brimetec_test（App.config），每个测试前按 db/schema.sql 重建
+    /// </summary>
+    static class Db
+    {
+        static readonly string Schema = File.ReadAllText(Path.Combine(Root(), "db", "schema.sql"));
+
+        static string Root()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "db", "schema.sql"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        static string ConnectionString
+        {
+            get { return ConfigurationManager.ConnectionStrings["BRIMETEC"].ConnectionString; }
+        }
+
+        public static void Reset()
+        {
+            var builder = new NpgsqlConnectionStringBuilder(ConnectionString);
+            string database = builder.Database;
+            builder.Database = "postgres";
+            using (var connection = new NpgsqlConnection(builder.ConnectionString))
+            {
+                connection.Open();
+                if (new NpgsqlCommand("select count(*) from pg_database where datname='" + database + "'", connection).ExecuteScalar().ToString() == "0")
+                    new NpgsqlCommand("create database " + database, connection).ExecuteNonQuery();
+            }
+            Execute("drop schema public cascade; create schema public; " + Schema);
+        }
+
+        public static void Execute(string sql, params object[] args)
+        {
+            using (var connection = new NpgsqlConnection(ConnectionString))
+            {
+                connection.Open();
+                var command = new NpgsqlCommand(sql, connection);
+                for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("p" + i, args[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public static object Scalar(string sql, params object[] args)
+        {
+            using (var connection = new NpgsqlConnection(ConnectionString))
+            {
+                connection.Open();
+                var command = new NpgsqlCommand(sql, connection);
+                for (int i = 0; i < args.Length; i++) command.Parameters.AddWithValue("p" + i, args[i]);
+                return command.ExecuteScalar();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 所有窗体在同一个线程上建立和操作；对话框和消息框由测试在定时器中回答
+    /// </summary>
+    static class Ui
+    {
+        static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+        static readonly ConcurrentQueue<Func<Form, bool>> Answers = new ConcurrentQueue<Func<Form, bool>>();
+
+        static Ui()
+        {
+            var thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (sender, e) => AnswerDialogs();
+                timer.Start();
+                foreach (Action action in Work.GetConsumingEnumerable()) action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>
+        /// 在界面线程上运行，异常转回测试
+        /// </summary>
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                Work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception ex) { error = ex; }
+                    finally { done.Set(); }
+                });
+                if (!done.Wait(TimeSpan.FromSeconds(120))) throw new TimeoutException("界面操作未结束（对话框没有回答？）");
+            }
+            while (Answers.TryDequeue(out var left)) { }
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>
+        /// 下一个打开的窗体（对话框、消息框）交给 answer 处理，answer 返回 false 表示不是要找的窗体
+        /// </summary>
+        public static void Answer(Func<Form, bool> answer)
+        {
+            Answers.Enqueue(answer);
+        }
+
+        /// <summary>
+        /// 回答下一个消息框，记下其文字
+        /// </summary>
+        public static void AnswerMessage(DialogResult result, Action<string> text = null)
+        {
+            Answer(form =>
+            {
+                if (!form.GetType().Name.Contains("MessageBox")) return false;
+                if (text != null) text(AllText(form));
+                form.DialogResult = result;
+                return true;
+            });
+        }
+
+        public static string AllText(Control control)
+        {
+            return control.Text + " " + string.Join(" ", control.Controls.Cast<Control>().Select(AllText));
+        }
+
+        static void AnswerDialogs()
+        {
+            Func<Form, bool> answer;
+            if (!Answers.TryPeek(out answer)) return;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.Modal && form.Visible && answer(form))
+                {
+                    Answers.TryDequeue(out answer);
+                    return;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 按名称取窗体的私有字段、调用私有方法
+    /// </summary>
+    static class Private
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, All).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            var method = target.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length
+                && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            try { return method.Invoke(target, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System.Reflection;
+using System.Windows.Forms;
+using CalmeVik.BRIMETEC.Facade;
+using CalmeVik.BRIMETEC.Windows.EnterStorage;
+using CalmeVik.BRIMETEC.Windows.Login;
+using Xunit;
+
+namespace EnterStorage.Tests
+{
+    public class StartTests
+    {
+        static InStorageFrm Start()
+        {
+            var start = typeof(InStorageFrm).Assembly.GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", BindingFlags.Static | BindingFlags.NonPublic);
+            return (InStorageFrm)start.Invoke(null, null);
+        }
+
+        public static void Login(string name, string password)
+        {
+            Ui.Answer(form =>
+            {
+                if (!(form is LoginFrm)) return false;
+                Private.Get<TextBox>(form, "txtName").Text = name;
+                Private.Get<TextBox>(form, "txtPassword").Text = password;
+                Private.Get<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+        }
+
+        [Fact]
+        public void AdministratorSeesBothTabsAndCancelledLoginEndsTheStart()
+        {
+            Db.Reset();
+            Ui.Run(() =>
+            {
+                UserLogin.UserID = -1;
+                Ui.Answer(form => { if (!(form is LoginFrm)) return false; form.DialogResult = DialogResult.Cancel; return true; });
+                Assert.Null(Start());
+
+                Login("admin", "admin");
+                InStorageFrm frm = Start();
+                Assert.Equal(0, UserLogin.RoleID);
+                Assert.Equal(2, Private.Get<TabControl>(frm, "tbcMedicine").TabPages.Count);
+                Assert.True(Private.Get<CheckBox>(frm, "chkNewDataBase").Enabled);
+                frm.Dispose();
+            });
+        }
+    }
+}

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using CalmeVik.BRIMETEC.Windows.Login;
 using Npgsql;
 using Xunit;
 
@@ -103,7 +104,11 @@ namespace EnterStorage.Tests
                 {
                     try { action(); }
                     catch (Exception ex) { error = ex; }
-                    finally { done.Set(); }
+                    finally
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+                        done.Set();
+                    }
                 });
                 if (!done.Wait(TimeSpan.FromSeconds(120))) throw new TimeoutException("界面操作未结束（对话框没有回答？）");
             }
@@ -129,6 +134,21 @@ namespace EnterStorage.Tests
                 if (!form.GetType().Name.Contains("MessageBox")) return false;
                 if (text != null) text(AllText(form));
                 form.DialogResult = result;
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// 在登录窗体中登录
+        /// </summary>
+        public static void Login(string name, string password)
+        {
+            Ui.Answer(form =>
+            {
+                if (!(form is LoginFrm)) return false;
+                Private.Get<TextBox>(form, "txtName").Text = name;
+                Private.Get<TextBox>(form, "txtPassword").Text = password;
+                Private.Get<Button>(form, "btnOK").PerformClick();
                 return true;
             });
         }

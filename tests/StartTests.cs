@@ -15,18 +15,6 @@ namespace EnterStorage.Tests
             return (InStorageFrm)start.Invoke(null, null);
         }
 
-        public static void Login(string name, string password)
-        {
-            Ui.Answer(form =>
-            {
-                if (!(form is LoginFrm)) return false;
-                Private.Get<TextBox>(form, "txtName").Text = name;
-                Private.Get<TextBox>(form, "txtPassword").Text = password;
-                Private.Get<Button>(form, "btnOK").PerformClick();
-                return true;
-            });
-        }
-
         [Fact]
         public void AdministratorSeesBothTabsAndCancelledLoginEndsTheStart()
         {
@@ -37,7 +25,7 @@ namespace EnterStorage.Tests
                 Ui.Answer(form => { if (!(form is LoginFrm)) return false; form.DialogResult = DialogResult.Cancel; return true; });
                 Assert.Null(Start());
 
-                Login("admin", "admin");
+                Ui.Login("admin", "admin");
                 InStorageFrm frm = Start();
                 Assert.Equal(0, UserLogin.RoleID);
                 Assert.Equal(2, Private.Get<TabControl>(frm, "tbcMedicine").TabPages.Count);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -76,7 +77,7 @@ namespace EnterStorage.Tests
     static class Ui
     {
         static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
-        static readonly ConcurrentQueue<Func<Form, bool>> Answers = new ConcurrentQueue<Func<Form, bool>>();
+        static readonly List<Func<Form, bool>> Answers = new List<Func<Form, bool>>();
 
         static Ui()
         {
@@ -112,7 +113,9 @@ namespace EnterStorage.Tests
                 });
                 if (!done.Wait(TimeSpan.FromSeconds(120))) throw new TimeoutException("界面操作未结束（对话框没有回答？）");
             }
-            while (Answers.TryDequeue(out var left)) { }
+            lock (Answers) Answers.Clear();
+            error = error ?? AnswerError;
+            AnswerError = null;
             if (error != null) throw new Exception(error.Message, error);
         }
 
@@ -121,7 +124,7 @@ namespace EnterStorage.Tests
         /// </summary>
         public static void Answer(Func<Form, bool> answer)
         {
-            Answers.Enqueue(answer);
+            lock (Answers) Answers.Add(answer);
         }
 
         /// <summary>
@@ -132,7 +135,7 @@ namespace EnterStorage.Tests
             Answer(form =>
             {
                 if (!form.GetType().Name.Contains("MessageBox")) return false;
-                if (text != null) text(AllText(form));
+                if (text != null) text(form.Text + " " + Private.Get<string>(form, "msgbox_text"));
                 form.DialogResult = result;
                 return true;
             });
@@ -158,17 +161,32 @@ namespace EnterStorage.Tests
             return control.Text + " " + string.Join(" ", control.Controls.Cast<Control>().Select(AllText));
         }
 
+        static Exception AnswerError;
+
         static void AnswerDialogs()
         {
-            Func<Form, bool> answer;
-            if (!Answers.TryPeek(out answer)) return;
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (form.Modal && form.Visible && answer(form))
+            List<Func<Form, bool>> answers;
+            lock (Answers) answers = Answers.ToList();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                foreach (var answer in answers)
                 {
-                    Answers.TryDequeue(out answer);
+                    try
+                    {
+                        if (!answer(form)) continue;
+                    }
+                    catch (Exception ex)
+                    {
+                        AnswerError = ex;
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                    lock (Answers) Answers.Remove(answer);
                     return;
                 }
+            // 没有测试等着的异常消息框：记下其文字作为失败并关闭
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm" && (f.Text == "异常" || f.Text == "错误")).ToList())
+            {
+                AnswerError = AnswerError ?? new Exception(form.Text + ": " + Private.Get<string>(form, "msgbox_text"));
+                form.DialogResult = DialogResult.OK;
             }
         }
     }

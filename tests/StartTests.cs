@@ -22,15 +22,18 @@ namespace EnterStorage.Tests
             Ui.Run(() =>
             {
                 UserLogin.UserID = -1;
-                Ui.Answer(form => { if (!(form is LoginFrm)) return false; form.DialogResult = DialogResult.Cancel; return true; });
-                Assert.Null(Start());
-
                 Ui.Login("admin", "admin");
                 InStorageFrm frm = Start();
                 Assert.Equal(0, UserLogin.RoleID);
                 Assert.Equal(2, Private.Get<TabControl>(frm, "tbcMedicine").TabPages.Count);
                 Assert.True(Private.Get<CheckBox>(frm, "chkNewDataBase").Enabled);
                 frm.Dispose();
+
+                UserLogin.UserID = -1;
+                Ui.Answer(form => { if (!(form is LoginFrm)) return false; form.DialogResult = DialogResult.Cancel; return true; });
+                Assert.Null(Start());
+                // 取消登录时构造函数调用的 Application.Exit 留下的退出消息
+                Application.DoEvents();
             });
         }
     }

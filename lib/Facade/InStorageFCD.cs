@@ -14,7 +14,7 @@ namespace CalmeVik.BRIMETEC.Facade
         #region 查询语句
 
         // 西药表格的列：{0} 为数据来源（列名同 InStorage 表，另有 InStorageDate），{1} 为条件
-        private const string MdcLines = @"select t.Name as Type, s.Name, u.Name as Unit, s.Count, s.Price, s.Count * s.Price::numeric as InSum,
+        private const string MdcLines = @"select t.Name as Type, s.Name, u.Name as Unit, s.Count, s.Price, round(s.Count * s.Price::numeric, 2) as InSum,
  p.Name as ProductionFactory, s.LicenseTitle, s.Standards, s.BatchNumber, s.ProductionDate, s.InStorageDate, s.EffectiveDate,
  g.Name as SupplyFactory, j.Name as DrugForm, s.DrugFormCode, s.InDate, s.InStorageID, s.BarCode, s.TypeCode, s.UnitCode,
  s.ProductionFactoryCode, s.SupplyFactoryCode, s.ChsCode, s.Worker
@@ -36,7 +36,7 @@ namespace CalmeVik.BRIMETEC.Facade
  null::timestamp as ProductionDate, null::timestamp as InDate, null::timestamp as InStorageDate, '' as Worker from MdcDictionary";
 
         // 中药表格的列：{0} 为数据来源（列名同 InChsStorage 表），{1} 为条件
-        private const string ChsLines = @"select t.Name as Type, s.Name, u.Name as Unit, s.Count, s.Price, s.Count * s.Price::numeric as InSum,
+        private const string ChsLines = @"select t.Name as Type, s.Name, u.Name as Unit, s.Count, s.Price, round(s.Count * s.Price::numeric, 2) as InSum,
  a.Name as ProductionArea, s.Standards, g.Name as SupplyFactory, s.InDate, s.ChsMdcID, s.InStorageID, s.TypeCode, s.UnitCode,
  s.ProductionAreaCode, s.SupplyFactoryCode, s.Worker, s.ChsCode
  from ({0}) s

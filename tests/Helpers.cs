@@ -111,7 +111,15 @@ namespace EnterStorage.Tests
                         done.Set();
                     }
                 });
-                if (!done.Wait(TimeSpan.FromSeconds(120))) throw new TimeoutException("界面操作未结束（对话框没有回答？）");
+                if (!done.Wait(TimeSpan.FromSeconds(60)))
+                {
+                    // 关掉没有回答的对话框，界面线程才能接着做下一个测试
+                    string waiting = Waiting;
+                    Abort = true;
+                    done.Wait(TimeSpan.FromSeconds(30));
+                    Abort = false;
+                    throw new TimeoutException("界面操作未结束，没有回答的对话框：" + waiting);
+                }
             }
             lock (Answers) Answers.Clear();
             error = error ?? AnswerError;
@@ -162,11 +170,20 @@ namespace EnterStorage.Tests
         }
 
         static Exception AnswerError;
+        static volatile string Waiting;
+        static volatile bool Abort;
 
         static void AnswerDialogs()
         {
             List<Func<Form, bool>> answers;
             lock (Answers) answers = Answers.ToList();
+            if (Abort)
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()) form.DialogResult = DialogResult.Cancel;
+                return;
+            }
+            Waiting = string.Join("; ", Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Select(f => f.GetType().Name + " " + f.Text
+                + " " + (f.GetType().Name == "MessageBoxForm" ? Private.Get<string>(f, "msgbox_text") : "")));
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 foreach (var answer in answers)
                 {

@@ -39,6 +39,7 @@ namespace EnterStorage.Tests
             var frm = (InStorageFrm)start.Invoke(null, null);
             frm.Show();
             Application.DoEvents();
+            ShowAll(frm, true);
             return frm;
         }
 
@@ -117,6 +118,16 @@ namespace EnterStorage.Tests
             var tabs = Get<TabControl>(frm, "tbcMedicine");
             tabs.SelectedTab = Get<TabPage>(frm, mdc ? "tabMdcPage" : "tabChsMdcPage");
             Application.DoEvents();
+            ShowAll(frm, mdc);
+        }
+
+        /// <summary>
+        /// 选分类树的根节点（全部），列出入库单的全部药品
+        /// </summary>
+        static void ShowAll(InStorageFrm frm, bool mdc)
+        {
+            var tree = Get<TreeView>(frm, mdc ? "tvwMedicine" : "tvwChsMedicine");
+            tree.SelectedNode = tree.Nodes[0];
         }
 
         [Fact]
@@ -267,6 +278,237 @@ namespace EnterStorage.Tests
                 Click(frm, "mnuItemAdd_Click");
                 Assert.Equal(new[] { "黄连" }, Column(Grid(frm, false), "Name"));
                 Assert.Equal("总金额：4.50", Get<Label>(frm, "lblSum").Text);
+            });
+        }
+
+        static void Select(DataGridView grid, string column, string value)
+        {
+            var row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[column].Value) == value);
+            grid.CurrentCell = row.Cells[column];
+            row.Selected = true;
+        }
+
+        static DataGridViewCellEventArgs CellOf(DataGridView grid, string column)
+        {
+            return new DataGridViewCellEventArgs(grid.Columns[column].Index, grid.SelectedRows[0].Index);
+        }
+
+        [Fact]
+        public void Job05_EditLineAndBookOneLine()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f);
+            Line(id, "6902", "维生素", 4, 1.25f);
+            Voucher(chsID, "FPZ", false);
+            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                var grid = Grid(frm);
+                Select(grid, "BarCode", "6901");
+                EditLine(null, null, "12", "2.5", "btnSave_Click");
+                Private.Call(frm, "dgveInStorage_CellDoubleClick", grid, CellOf(grid, "Name"));
+                Assert.Equal(12, Count("select Count from InStorage where BarCode='6901'"));
+                Assert.Equal("12", Convert.ToString(grid.SelectedRows[0].Cells["Count"].Value));
+
+                Select(grid, "BarCode", "6902");
+                EditLine(null, null, "5", "1.25", "btnOK_Click");
+                Click(frm, "mnuItemEdit_Click");
+                Assert.Equal(0, Count("select count(*) from InStorage where BarCode='6902'"));
+                Assert.Equal(5, Count("select Count from MdcBatch where BarCode='6902'"));
+                Assert.Equal(1, Count("select count(*) from InStorageHistory where BarCode='6902' and InStorageID=@p0", id));
+
+                SelectTab(frm, false);
+                var chsGrid = Grid(frm, false);
+                Select(chsGrid, "ChsMdcID", "00000001");
+                EditChsLine(null, null, "6", "1.5", "btnOK_Click");
+                Private.Call(frm, "dgveInChsStorage_CellClick", chsGrid, CellOf(chsGrid, "Edit"));
+                Assert.Equal(6, Count("select Count from MdcChsBatch where ID='00000001'"));
+                Assert.Equal(0, Count("select count(*) from InChsStorage"));
+            });
+        }
+
+        [Fact]
+        public void Job06_DeleteLine()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f);
+            Line(id, "6902", "维生素", 4, 1.25f);
+            Voucher(chsID, "FPZ", false);
+            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                var grid = Grid(frm);
+                Select(grid, "BarCode", "6901");
+                Ui.AnswerMessage(DialogResult.No);
+                Private.Call(frm, "dgveInStorage_KeyDown", grid, new KeyEventArgs(Keys.Delete));
+                Assert.Equal(2, Count("select count(*) from InStorage"));
+                Ui.AnswerMessage(DialogResult.Yes);
+                Private.Call(frm, "dgveInStorage_KeyDown", grid, new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "6902" }, Column(grid, "BarCode"));
+                Assert.Equal(0, Count("select count(*) from InStorage where BarCode='6901'"));
+
+                SelectTab(frm, false);
+                Select(Grid(frm, false), "ChsMdcID", "00000001");
+                Ui.AnswerMessage(DialogResult.Yes);
+                Click(frm, "mnuItemDelete_Click");
+                Assert.Equal(0, Count("select count(*) from InChsStorage"));
+            });
+        }
+
+        static void Enter(InStorageFrm frm, string box, string text)
+        {
+            Get<TextBox>(frm, box).Text = text;
+            Private.Call(frm, box + "_KeyDown", null, new KeyEventArgs(Keys.Enter));
+        }
+
+        /// <summary>
+        /// 查找后打开的编辑窗体：记下表格中的一列后取消
+        /// </summary>
+        static string[] FoundThenCancel<T>(InStorageFrm frm, bool mdc, string column, Action search) where T : Form
+        {
+            string[] found = null;
+            OnDialog<T>(edit =>
+            {
+                found = Column(Grid(frm, mdc), column);
+                Click(edit, "btnCancel_Click");
+            });
+            search();
+            return found;
+        }
+
+        [Fact]
+        public void Job07_BrowseAndSearch()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f, "01");
+            Line(id, "6902", "维生素", 4, 1.25f, "02");
+            Line(id, "6903", "阿司匹林", 4, 1.25f, "02");
+            Db.Execute("insert into MdcRoom (BarCode, Name, ChsCode) values ('6910', '青霉素', 'QMS')");
+            Db.Execute("insert into MdcDictionary (BarCode, Name, ChsCode, TypeCode) values ('6920', '红霉素', 'HMS', '01'), ('6921', '红花油', 'HHY', '01')");
+            Voucher(chsID, "FPZ", false);
+            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            ChsLine(chsID, "00000002", "黄芩", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                var tree = Get<TreeView>(frm, "tvwMedicine");
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "02");
+                Assert.Equal(new[] { "6902", "6903" }, Column(Grid(frm), "BarCode").OrderBy(b => b));
+                tree.SelectedNode = tree.Nodes[0];
+                Assert.Equal(3, Column(Grid(frm), "BarCode").Length);
+
+                Assert.Equal(new[] { "6902" }, FoundThenCancel<InStorageEdit>(frm, true, "BarCode", () => Enter(frm, "txtBarCode", "6902")));
+                Assert.Equal(new[] { "6901" }, FoundThenCancel<InStorageEdit>(frm, true, "BarCode", () => Enter(frm, "txtChsCode", "AMXL")));
+                Enter(frm, "txtChsCode", "A");
+                Assert.Equal(2, Column(Grid(frm), "BarCode").Length);
+
+                Get<RadioButton>(frm, "rdoAppendInStorage").Checked = true;
+                Assert.Equal(new[] { "青霉素" }, FoundThenCancel<InStorageEdit>(frm, true, "Name", () => Enter(frm, "txtBarCode", "6910")));
+                Get<RadioButton>(frm, "rdoDictionary").Checked = true;
+                Enter(frm, "txtChsCode", "H");
+                Assert.Equal(new[] { "红花油", "红霉素" }, Column(Grid(frm), "Name"));
+
+                SelectTab(frm, false);
+                Assert.Equal(new[] { "黄芩" }, FoundThenCancel<InChsStorageEdit>(frm, false, "Name", () => Enter(frm, "txtBarCode", "00000002")));
+            });
+        }
+
+        [Fact]
+        public void Job08_Check()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f);
+            Line(id, "", "无条码", 4, 1.25f);
+            Line(id, "6903", "无数量", 0, 1.25f);
+            Line(id, "6904", "无进价", 2, 0f);
+            Voucher(chsID, "FPZ", false);
+            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            ChsLine(chsID, "", "黄芩", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                var grid = Grid(frm);
+                grid.Rows[0].DefaultCellStyle.BackColor = System.Drawing.Color.Red;
+                Click(frm, "btnCheck_Click");
+                Func<DataGridView, string, System.Drawing.Color> color = (g, name) => g.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Name"].Value == name).DefaultCellStyle.BackColor;
+                Assert.Equal(System.Drawing.Color.White, color(grid, "阿莫西林"));
+                Assert.Equal(System.Drawing.Color.Red, color(grid, "无条码"));
+                Assert.Equal(System.Drawing.Color.Red, color(grid, "无数量"));
+                Assert.Equal(System.Drawing.Color.Red, color(grid, "无进价"));
+
+                SelectTab(frm, false);
+                Click(frm, "btnCheck_Click");
+                Assert.Equal(System.Drawing.Color.White, color(Grid(frm, false), "黄连"));
+                Assert.Equal(System.Drawing.Color.Red, color(Grid(frm, false), "黄芩"));
+            });
+        }
+
+        static void Book(InStorageFrm frm)
+        {
+            Ui.AnswerMessage(DialogResult.OK);
+            Click(frm, "btnInStorage_Click");
+        }
+
+        [Fact]
+        public void Job09_BookVoucher()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f);
+            Line(id, "6902", "维生素", 4, 1.25f);
+            Line(id, "6903", "无进价", 2, 0f);
+            Voucher(chsID, "FPZ", false);
+            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                Book(frm);
+                Assert.Equal(2, Count("select count(*) from MdcRoom"));
+                Assert.Equal(10, Count("select Count from MdcBatch where BarCode='6901'"));
+                Assert.Equal(2, Count("select count(*) from InStorageHistory where InStorageID=@p0", id));
+                Assert.Equal(new[] { "6903" }, Column(Grid(frm), "BarCode"));
+                Assert.False((bool)Db.Scalar("select IsIn from MdcInVouchers"));
+
+                Db.Execute("update InStorage set Price=3");
+                Click(frm, "mnuItemRefresh_Click");
+                Book(frm);
+                Assert.True((bool)Db.Scalar("select IsIn from MdcInVouchers"));
+                Assert.Equal("已入库", Get<Label>(frm, "lblIsIn").Text);
+                Assert.False(Get<Button>(frm, "btnInStorage").Enabled);
+                Assert.Equal(3, Column(Grid(frm), "BarCode").Length);
+
+                // 同一天再次入库同一药品：确认后入库日期顺延一天
+                Voucher("RX" + Today + "002", "FP2", false);
+                Line("RX" + Today + "002", "6901", "阿莫西林", 5, 2.5f);
+                Click(frm, "btnLast_Click");
+                string asked = null;
+                Ui.AnswerMessage(DialogResult.OK);
+                Ui.AnswerMessage(DialogResult.OK, text => asked = text);
+                Click(frm, "btnInStorage_Click");
+                Assert.Contains("已经入库", asked);
+                Assert.Equal(DateTime.Now.Date.AddDays(1), (DateTime)Db.Scalar("select max(InStorageDate)::date from InStorageHistory where BarCode='6901'"));
+                Assert.Equal(15, Count("select sum(Count) from MdcBatch where BarCode='6901'"));
+
+                SelectTab(frm, false);
+                Book(frm);
+                Assert.Equal(3, Count("select Count from MdcChsBatch where ID='00000001'"));
+                Assert.True((bool)Db.Scalar("select IsIn from MdcChsInVouchers"));
             });
         }
     }

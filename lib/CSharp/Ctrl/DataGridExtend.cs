@@ -21,6 +21,38 @@ namespace CalmeVik.CSharp.Ctrl
 
         private ISheet sheet;
 
+        public DataGridExtend()
+        {
+            RowTemplate = new ExtendRow();
+        }
+
+        /// <summary>
+        /// 绑定数据的行。.NET 在 SuspendBinding 期间允许隐藏当前行，Mono 则总是拒绝隐藏
+        /// CurrencyManager 所在的行；这里先把位置移到另一可见行再隐藏，没有别的可见行时不隐藏
+        /// </summary>
+        private class ExtendRow : DataGridViewRow
+        {
+            public override bool Visible
+            {
+                get { return base.Visible; }
+                set
+                {
+                    DataGridView grid = DataGridView;
+                    if (!value && grid != null && grid.DataSource != null && grid.BindingContext != null)
+                    {
+                        BindingManagerBase manager = grid.BindingContext[grid.DataSource];
+                        if (manager.Position == Index)
+                        {
+                            DataGridViewRow other = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Index != Index && r.Visible);
+                            if (other == null) return;
+                            manager.Position = other.Index;
+                        }
+                    }
+                    base.Visible = value;
+                }
+            }
+        }
+
         /// <summary>
         /// 选择保存位置（建议文件名为 fileName.xls），导出可见列的表头和各行显示的值
         /// </summary>

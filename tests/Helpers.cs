@@ -77,7 +77,8 @@ namespace EnterStorage.Tests
     static class Ui
     {
         static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
-        static readonly List<Func<Form, bool>> Answers = new List<Func<Form, bool>>();
+        static readonly List<KeyValuePair<Predicate<Form>, Action<Form>>> Answers = new List<KeyValuePair<Predicate<Form>, Action<Form>>>();
+        static readonly HashSet<Form> Answered = new HashSet<Form>();
 
         static Ui()
         {
@@ -128,11 +129,11 @@ namespace EnterStorage.Tests
         }
 
         /// <summary>
-        /// 下一个打开的窗体（对话框、消息框）交给 answer 处理，answer 返回 false 表示不是要找的窗体
+        /// 下一个符合 match 的对话框（或消息框）打开后，在其消息循环中交给 act 处理
         /// </summary>
-        public static void Answer(Func<Form, bool> answer)
+        public static void Answer(Predicate<Form> match, Action<Form> act)
         {
-            lock (Answers) Answers.Add(answer);
+            lock (Answers) Answers.Add(new KeyValuePair<Predicate<Form>, Action<Form>>(match, act));
         }
 
         /// <summary>
@@ -140,12 +141,10 @@ namespace EnterStorage.Tests
         /// </summary>
         public static void AnswerMessage(DialogResult result, Action<string> text = null)
         {
-            Answer(form =>
+            Answer(form => form.GetType().Name == "MessageBoxForm", form =>
             {
-                if (!form.GetType().Name.Contains("MessageBox")) return false;
                 if (text != null) text(form.Text + " " + Private.Get<string>(form, "msgbox_text"));
                 form.DialogResult = result;
-                return true;
             });
         }
 
@@ -154,13 +153,23 @@ namespace EnterStorage.Tests
         /// </summary>
         public static void Login(string name, string password)
         {
-            Ui.Answer(form =>
+            Answer(form => form is LoginFrm, form =>
             {
-                if (!(form is LoginFrm)) return false;
                 Private.Get<TextBox>(form, "txtName").Text = name;
                 Private.Get<TextBox>(form, "txtPassword").Text = password;
                 Private.Get<Button>(form, "btnOK").PerformClick();
-                return true;
+            });
+        }
+
+        /// <summary>
+        /// 在下一个打开或保存文件的对话框中填入 path 并确定
+        /// </summary>
+        public static void AnswerFile(string path)
+        {
+            Answer(form => form.GetType().Name == "DialogForm", form =>
+            {
+                form.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+                form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
             });
         }
 
@@ -175,28 +184,31 @@ namespace EnterStorage.Tests
 
         static void AnswerDialogs()
         {
-            List<Func<Form, bool>> answers;
+            List<KeyValuePair<Predicate<Form>, Action<Form>>> answers;
             lock (Answers) answers = Answers.ToList();
+            var open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList();
+            Answered.IntersectWith(open);
+            Waiting = string.Join("; ", open.Select(f => f.GetType().Name + " " + f.Text
+                + " " + (f.GetType().Name == "MessageBoxForm" ? Private.Get<string>(f, "msgbox_text") : "")));
             if (Abort)
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList()) form.DialogResult = DialogResult.Cancel;
+                foreach (Form form in open) form.DialogResult = DialogResult.Cancel;
                 return;
             }
-            Waiting = string.Join("; ", Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Select(f => f.GetType().Name + " " + f.Text
-                + " " + (f.GetType().Name == "MessageBoxForm" ? Private.Get<string>(f, "msgbox_text") : "")));
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                foreach (var answer in answers)
+            foreach (Form form in open.Where(f => !Answered.Contains(f)))
+                foreach (var answer in answers.Where(a => a.Key(form)))
                 {
-                    try
-                    {
-                        if (!answer(form)) continue;
-                    }
-                    catch (Exception ex)
-                    {
-                        AnswerError = ex;
-                        form.DialogResult = DialogResult.Cancel;
-                    }
                     lock (Answers) Answers.Remove(answer);
+                    Answered.Add(form);
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try { answer.Value(form); }
+                        catch (Exception ex)
+                        {
+                            AnswerError = AnswerError ?? ex;
+                            form.DialogResult = DialogResult.Cancel;
+                        }
+                    }));
                     return;
                 }
             // 没有测试等着的异常消息框：记下其文字作为失败并关闭

@@ -80,12 +80,7 @@ namespace EnterStorage.Tests
         /// </summary>
         static void OnDialog<T>(Action<T> answer) where T : Form
         {
-            Ui.Answer(form =>
-            {
-                if (!(form is T)) return false;
-                answer((T)form);
-                return true;
-            });
+            Ui.Answer(form => form is T, form => answer((T)form));
         }
 
         static T Get<T>(object form, string name) { return Private.Get<T>(form, name); }
@@ -100,15 +95,13 @@ namespace EnterStorage.Tests
         /// </summary>
         static void NewVoucher(InStorageFrm frm, string voucherNo, int supplier = 0)
         {
-            Ui.Answer(form =>
+            OnDialog<InStorageOrder>(form =>
             {
-                if (!(form is InStorageOrder)) return false;
                 Get<ComboBox>(form, "cboInStorageType").SelectedIndex = 0;
                 Get<ComboxChsCode>(form, "cboSupplyFactory").SelectedIndex = supplier;
                 Get<TextBox>(form, "txtVoucherNo").Text = voucherNo;
                 Get<TextBox>(form, "txtMemo").Text = "备注" + voucherNo;
                 Click(form, "btnOk_Click");
-                return true;
             });
             Click(frm, "btnInStorageOder_Click");
         }
@@ -509,6 +502,308 @@ namespace EnterStorage.Tests
                 Book(frm);
                 Assert.Equal(3, Count("select Count from MdcChsBatch where ID='00000001'"));
                 Assert.True((bool)Db.Scalar("select IsIn from MdcChsInVouchers"));
+            });
+        }
+
+        static void Plan(string table, string key, string name, string supplier, int count, float price)
+        {
+            Db.Execute("insert into " + table + " (" + (table == "InterPlan" ? "BarCode" : "ChsMdcID") + ", Name, ChsCode, Count, Price, SupplyFactoryCode, TypeCode, UnitCode, InDate, Worker) values (@p0, @p1, @p2, @p3, @p4, @p5, '01', '01', current_date, '采购员')",
+                key, name, CalmeVik.BRIMETEC.Common.Tool.ToChsCode(name), count, price, supplier);
+        }
+
+        [Fact]
+        public void Job10_LoadPlan()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            Voucher("RZ" + Today + "001", "FPZ", false);
+            Plan("InterPlan", "6901", "阿莫西林", "01", 10, 2.5f);
+            Plan("InterPlan", "6902", "维生素", "01", 4, 1.25f);
+            Plan("InterPlan", "6903", "别家的", "02", 4, 1.25f);
+            Plan("InterChsPlan", "00000001", "黄连", "01", 3, 1.5f);
+            Plan("InterChsPlan", "00000002", "别家的", "02", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                for (int i = 0; i < 2; i++)
+                {
+                    Ui.AnswerMessage(DialogResult.OK);
+                    Ui.AnswerMessage(DialogResult.OK);
+                    Click(frm, "btnLoadInPlan_Click");
+                }
+                ShowAll(frm, true);
+                Assert.Equal(new[] { "6901", "6902" }, Column(Grid(frm), "BarCode").OrderBy(b => b));
+                Assert.Equal(2, Count("select count(*) from InStorage"));
+
+                SelectTab(frm, false);
+                Ui.AnswerMessage(DialogResult.OK);
+                Ui.AnswerMessage(DialogResult.OK);
+                Click(frm, "btnLoadInPlan_Click");
+                ShowAll(frm, false);
+                Assert.Equal(new[] { "黄连" }, Column(Grid(frm, false), "Name"));
+            });
+        }
+
+        static string WriteXls(string[] headers, params string[][] rows)
+        {
+            var workbook = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = workbook.CreateSheet("Sheet1");
+            var all = new[] { headers }.Concat(rows).ToArray();
+            for (int r = 0; r < all.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                for (int c = 0; c < all[r].Length; c++)
+                {
+                    double number;
+                    if (r > 0 && double.TryParse(all[r][c], out number)) row.CreateCell(c).SetCellValue(number);
+                    else row.CreateCell(c).SetCellValue(all[r][c]);
+                }
+            }
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            using (var stream = System.IO.File.Create(path)) workbook.Write(stream);
+            return path;
+        }
+
+        [Fact]
+        public void Job11_ImportExcel()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            Voucher("RZ" + Today + "001", "FPZ", false);
+            string[] headers = { "条形码", "名称", "采购数量", "进价", "采购人员", "产品批号", "批准文号", "规格", "生产日期", "有效日期", "计划时间", "单位", "剂型", "生产厂商", "供应厂商", "分类" };
+            string xls = WriteXls(headers,
+                new[] { "6901", "阿莫西林", "10", "2.5", "张三", "B1", "国药准字", "0.25g", "2026-01-01", "2028-01-01", "2026-12-01", "XDW1", "XJX1", "XSC1", "XGY1", "XFL2" },
+                new[] { "6902", "维生素", "4", "1.25", "张三", "B2", "", "", "", "", "", "XDW2", "", "", "XGY1", "" });
+            string chsXls = WriteXls(new[] { "ID", "名称", "采购数量", "进价", "采购人员", "规格", "计划时间", "单位", "产地", "供应厂商", "分类" },
+                new[] { "00000001", "黄连", "3", "1.5", "李四", "片", "2026-12-01", "ZDW1", "ZCD1", "ZGY1", "ZFL1" });
+            string other = WriteXls(new[] { "日期", "摘要" }, new[] { "2026-12-01", "别的表" });
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                Ui.AnswerFile(xls);
+                Click(frm, "btnInExcel_Click");
+                ShowAll(frm, true);
+                Assert.Equal(new[] { "6901", "6902" }, Column(Grid(frm), "BarCode").OrderBy(b => b));
+                Assert.Equal("02", Db.Scalar("select TypeCode from InStorage where BarCode='6901'"));
+                Assert.Equal("000000", Db.Scalar("select TypeCode from InStorage where BarCode='6902'"));
+                Assert.Equal("AMXL", Db.Scalar("select ChsCode from InStorage where BarCode='6901'"));
+
+                string message = null;
+                Ui.AnswerFile(other);
+                Ui.AnswerMessage(DialogResult.OK, text => message = text);
+                Click(frm, "btnInExcel_Click");
+                Assert.Contains("该入库文件无效，导入失败！", message);
+
+                SelectTab(frm, false);
+                Ui.AnswerFile(chsXls);
+                Click(frm, "btnInExcel_Click");
+                Assert.Equal(new[] { "黄连" }, Column(Grid(frm, false), "Name"));
+                Assert.Equal("01", Db.Scalar("select ProductionAreaCode from InChsStorage"));
+            });
+        }
+
+        [Fact]
+        public void Job12_ExportExcel()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001";
+            Voucher(id, "FP1", false);
+            Line(id, "6901", "阿莫西林", 10, 2.5f);
+            Line(id, "6902", "维生素", 4, 1.25f);
+            Voucher("RZ" + Today + "001", "FPZ", false);
+            ChsLine("RZ" + Today + "001", "00000001", "黄连", 3, 1.5f);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            string chsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                Ui.AnswerFile(path);
+                Click(frm, "btnExcel_Click");
+                SelectTab(frm, false);
+                Ui.AnswerFile(chsPath);
+                Click(frm, "btnExcel_Click");
+            });
+            var reader = new DataGridExtend();
+            Assert.True(reader.Excel_Open(path, 1));
+            Assert.Equal(3, reader.Excel_GetRowCount());
+            int name = reader.Excel_GetColIndex("名称"), count = reader.Excel_GetColIndex("采购数量"), sum = reader.Excel_GetColIndex("金额");
+            var rows = Enumerable.Range(2, 2).Select(r => reader.Excel_GetCellValue(r, name) + " " + reader.Excel_GetCellValue(r, count) + " " + reader.Excel_GetCellValue(r, sum)).OrderBy(x => x);
+            Assert.Equal(new[] { "维生素 4 5", "阿莫西林 10 25" }, rows);
+            Assert.True(reader.Excel_Open(chsPath, 1));
+            Assert.Equal("黄连", reader.Excel_GetCellValue(2, reader.Excel_GetColIndex("名称")));
+        }
+
+        [Fact]
+        public void Job13_CancelVoucher()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string booked = "RX" + Today + "001", open = "RX" + Today + "002", chs = "RZ" + Today + "001";
+            Voucher(booked, "FP1", true);
+            Db.Execute("insert into InStorageHistory (InStorageID, BarCode, Name, Count, Price) values (@p0, '6900', '已入库的', 1, 1)", booked);
+            Voucher(open, "FP2", false);
+            Line(open, "6901", "阿莫西林", 10, 2.5f);
+            Voucher(chs, "FPZ", false);
+            ChsLine(chs, "00000001", "黄连", 3, 1.5f);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                Ui.AnswerMessage(DialogResult.OK);
+                Click(frm, "btnCancel_Click");
+                Assert.Equal(0, Count("select count(*) from MdcInVouchers where ID=@p0", open));
+                Assert.Equal(0, Count("select count(*) from InStorage"));
+                Assert.Equal(booked, Get<Label>(frm, "txtId").Text);
+                Assert.Equal("共1张", Get<Label>(frm, "lblPages").Text);
+
+                string refused = null;
+                Ui.AnswerMessage(DialogResult.OK);
+                Ui.AnswerMessage(DialogResult.OK, text => refused = text);
+                Click(frm, "btnCancel_Click");
+                Assert.Contains("无法取消单据", refused);
+                Assert.Equal(1, Count("select count(*) from MdcInVouchers"));
+
+                SelectTab(frm, false);
+                Ui.AnswerMessage(DialogResult.OK);
+                Click(frm, "btnCancel_Click");
+                Assert.Equal(0, Count("select count(*) from MdcChsInVouchers"));
+                Assert.Equal(0, Count("select count(*) from InChsStorage"));
+            });
+        }
+
+        /// <summary>
+        /// 报表：取预览窗体的文档，数页数和合计后关闭
+        /// </summary>
+        static void Report(InStorageFrm frm, out int pages, out decimal total)
+        {
+            int p = 0;
+            decimal t = 0;
+            OnDialog<PrintPreviewDialog>(preview =>
+            {
+                var document = (CalmeVik.BRIMETEC.Windows.Report.InStorageDocument)preview.Document;
+                var controller = new System.Drawing.Printing.PreviewPrintController();
+                document.PrintController = controller;
+                document.Print();
+                p = controller.GetPreviewPageInfo().Length;
+                t = document.Total;
+                preview.DialogResult = DialogResult.Cancel;
+            });
+            Click(frm, "btnReport_Click");
+            pages = p;
+            total = t;
+        }
+
+        [Fact]
+        public void Job14_Report()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            string id = "RX" + Today + "001", chs = "RZ" + Today + "001";
+            Voucher(id, "FP1", false);
+            for (int i = 0; i < 60; i++) Line(id, "69" + i.ToString("00"), "药品" + i, 2, 1.25f);
+            Voucher(chs, "FPZ", true);
+            Db.Execute("insert into InChsStorageHistory (InStorageID, ChsMdcID, Name, Count, Price) values (@p0, '00000001', '黄连', 3, 1.5)", chs);
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                int pages;
+                decimal total;
+                Report(frm, out pages, out total);
+                Assert.Equal(150m, total);
+                Assert.True(pages >= 2);
+
+                SelectTab(frm, false);
+                Report(frm, out pages, out total);
+                Assert.Equal(4.5m, total);
+                Assert.Equal(1, pages);
+            });
+        }
+
+        [Fact]
+        public void Job15_QueryBookedReceipts()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", true);
+            Db.Execute("insert into InStorageHistory (InStorageID, BarCode, Name, ChsCode, Count, Price, InStorageDate) values ('RX1', '6901', '阿莫西林', 'AMXL', 10, 2.5, now()), ('RX1', '6902', '维生素', 'WSS', 4, 1.25, now()), ('RX0', '6901', '阿莫西林', 'AMXL', 1, 2.5, now() - interval '1 year')");
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
+            var progress = new System.Collections.Generic.List<int>();
+            string[] found = null;
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                frm.Completed += progress.Add;
+                OnDialog<CalmeVik.BRIMETEC.Windows.Find.FindInStorageFrm>(query =>
+                {
+                    Get<TextBox>(query, "txtText").Text = "AMXL";
+                    Click(query, "btnFind_Click");
+                    found = Column(Get<DataGridExtend>(query, "dgveResult"), "Count");
+                    Ui.AnswerFile(path);
+                    Click(query, "btnExcel_Click");
+                    query.Close();
+                });
+                Click(frm, "btnFind_Click");
+            });
+            Assert.Equal(new[] { "10" }, found);
+            Assert.Equal(100, progress.Last());
+            var reader = new DataGridExtend();
+            Assert.True(reader.Excel_Open(path, 1));
+            Assert.Equal("阿莫西林", reader.Excel_GetCellValue(2, reader.Excel_GetColIndex("名称")));
+        }
+
+        /// <summary>
+        /// 在 BaseInfoFrm 中新增一项后关闭
+        /// </summary>
+        static void AddBaseInfo(string expectedTitle, string name)
+        {
+            OnDialog<CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm>(info =>
+            {
+                Assert.Contains(expectedTitle, info.Text);
+                Get<TextBox>(info, "txtName").Text = name;
+                Click(info, "btnAdd_Click");
+                info.Close();
+            });
+        }
+
+        [Fact]
+        public void Job16_BaseData()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            string[] units = null, types = null, suppliers = null;
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                AddBaseInfo("字典目录", "新厂商");
+                Click(frm, "btnDictionary_Click");
+                Assert.Equal("新厂商", Db.Scalar("select Name from BaseDictionary where Kind='X' and NodeType='SC' and Code='000003'"));
+
+                OnDialog<InStorageEdit>(edit =>
+                {
+                    AddBaseInfo("单位", "盒");
+                    Click(edit, "btnUnit_Click");
+                    units = Get<Combox>(edit, "cboUnit").Items.Cast<Bind>().Select(b => b.Name).ToArray();
+                    Click(edit, "btnCancel_Click");
+                });
+                Click(frm, "mnuItemAdd_Click");
+                Assert.Contains("盒", units);
+
+                OnDialog<InStorageOrder>(order =>
+                {
+                    AddBaseInfo("入库类型", "赠送");
+                    Click(order, "btnInStorageType_Click");
+                    types = Get<ComboBox>(order, "cboInStorageType").Items.Cast<Bind>().Select(b => b.Name).ToArray();
+                    AddBaseInfo("供应厂商", "新供应商");
+                    Click(order, "btnSupplyFactory_Click");
+                    suppliers = Get<ComboxChsCode>(order, "cboSupplyFactory").Items.Cast<Bind>().Select(b => b.Name).ToArray();
+                    Click(order, "btnCancel_Click");
+                });
+                Click(frm, "btnInStorageOder_Click");
+                Assert.Contains("赠送", types);
+                Assert.Contains("新供应商", suppliers);
             });
         }
     }

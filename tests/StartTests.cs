@@ -30,7 +30,7 @@ namespace EnterStorage.Tests
                 frm.Dispose();
 
                 UserLogin.UserID = -1;
-                Ui.Answer(form => { if (!(form is LoginFrm)) return false; form.DialogResult = DialogResult.Cancel; return true; });
+                Ui.Answer(form => form is LoginFrm, form => form.DialogResult = DialogResult.Cancel);
                 Assert.Null(Start());
                 // 取消登录时构造函数调用的 Application.Exit 留下的退出消息
                 Application.DoEvents();

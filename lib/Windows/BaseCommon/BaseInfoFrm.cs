@@ -46,7 +46,7 @@ namespace CalmeVik.BRIMETEC.Windows.BaseCommon
             dgvInfo.Columns["Name"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             dgvInfo.SelectionChanged += (sender, e) =>
             {
-                if (dgvInfo.SelectedRows.Count > 0) txtName.Text = dgvInfo.SelectedRows[0].Cells["Name"].Value.ToString();
+                if (dgvInfo.SelectedRows.Count > 0) txtName.Text = Convert.ToString(dgvInfo.SelectedRows[0].Cells["Name"].Value);
             };
             Controls.Add(new Label { Text = "名称", Location = new Point(110, 285), AutoSize = true });
             txtName.Location = new Point(150, 282);

@@ -237,7 +237,7 @@ namespace EnterStorage.Tests
             var method = target.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length
                 && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
             try { return method.Invoke(target, args); }
-            catch (TargetInvocationException ex) { throw ex.InnerException; }
+            catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
         }
     }
 }

@@ -806,5 +806,139 @@ namespace EnterStorage.Tests
                 Assert.Contains("新供应商", suppliers);
             });
         }
+
+        /// <summary>
+        /// 建库对话框的售价表：第一种价格定为 price 并设为当前售价
+        /// </summary>
+        static void SetSalePrice(Form edit, decimal price)
+        {
+            var prices = Get<DataGridView>(edit, "dgvPrice");
+            prices.Rows[0].Cells["Price"].Value = price;
+            Private.Call(edit, "dgvPrice_CellContentClick", prices, new DataGridViewCellEventArgs(prices.Columns["CurPrice"].Index, 0));
+        }
+
+        [Fact]
+        public void Job17_NewDatabase()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Db.Execute("insert into MdcDictionary (BarCode, Name, ChsCode, TypeCode, UnitCode) values ('6920', '红霉素', 'HMS', '01', '01')");
+            string allocated = null, refused = null;
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                Get<CheckBox>(frm, "chkNewDataBase").Checked = true;
+                Assert.True(Get<RadioButton>(frm, "rdoDictionary").Checked);
+                OnDialog<InStorageEdit>(edit =>
+                {
+                    Get<EditNumBox>(edit, "nebCount").Text = "20";
+                    Get<EditNumBox>(edit, "nebPrice").Text = "3";
+                    Get<ComboxChsCode>(edit, "cboSupplyFactory").SelectedIndex = 0;
+                    SetSalePrice(edit, 5m);
+                    Click(edit, "btnOK_Click");
+                });
+                Enter(frm, "txtBarCode", "6920");
+
+                OnDialog<InStorageEdit>(edit =>
+                {
+                    Click(edit, "btnBarCode_Click");
+                    allocated = Get<TextBoxComm>(edit, "txtBarCode").Text;
+                    Get<TextBoxComm>(edit, "txtBarCode").Text = "6920";
+                    var validating = new System.ComponentModel.CancelEventArgs();
+                    Private.Call(edit, "txtBarCode_Validating", null, validating);
+                    refused = validating.Cancel ? Get<ErrorProvider>(edit, "error").GetError(Get<TextBoxComm>(edit, "txtBarCode")) : null;
+                    Click(edit, "btnCancel_Click");
+                });
+                Enter(frm, "txtChsCode", "XYZ");
+
+                SelectTab(frm, false);
+                Get<CheckBox>(frm, "chkNewDataBase").Checked = true;
+                OnDialog<InChsStorageEdit>(edit =>
+                {
+                    Click(edit, "btnID_Click");
+                    Get<TextBoxComm>(edit, "mcbName").Text = "黄连";
+                    Get<EditNumBox>(edit, "nebCount").Text = "3";
+                    Get<EditNumBox>(edit, "nebPrice").Text = "1.5";
+                    Get<ComboxChsCode>(edit, "cboSupplyFactory").SelectedIndex = 0;
+                    SetSalePrice(edit, 2.5m);
+                    Ui.AnswerMessage(DialogResult.Yes);
+                    Click(edit, "btnOK_Click");
+                });
+                Enter(frm, "txtChsCode", "HL");
+            });
+            Assert.Equal("红霉素", Db.Scalar("select Name from MdcRoom where BarCode='6920'"));
+            Assert.Equal(20, Count("select Count from MdcBatch where BarCode='6920'"));
+            Assert.Equal(5f, (float)Db.Scalar("select PriceValue from MdcPrice where BarCode='6920' and PriceCode='01'"));
+            Assert.Equal(5f, (float)Db.Scalar("select OutPrice from MdcBatch where BarCode='6920'"));
+            Assert.Equal("SYS_A00001", allocated);
+            Assert.Equal("该条形码已经分配，请重新分配！", refused);
+            Assert.Equal("黄连", Db.Scalar("select Name from MdcChsRoom where ID='00000001'"));
+            Assert.Equal(2.5f, (float)Db.Scalar("select PriceValue from MdcChsPrice where ChsMdcID='00000001'"));
+            Assert.Equal(3, Count("select Count from MdcChsBatch where ID='00000001'"));
+        }
+
+        [Fact]
+        public void Job18_Permissions()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            Db.Execute("insert into Users (Name, Password, RoleID) values ('clerk', '123', 5)");
+            Db.Execute("insert into RolePermission values (5, 'X1301'), (5, 'X1302'), (5, 'X1307'), (5, 'Y1303')");
+            Ui.Run(() =>
+            {
+                UserLogin.UserID = -1;
+                Ui.Login("clerk", "123");
+                var start = typeof(InStorageFrm).Assembly.GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                var frm = (InStorageFrm)start.Invoke(null, null);
+                frm.Show();
+                Application.DoEvents();
+                Assert.Equal(new[] { "tabMdcPage" }, Get<TabControl>(frm, "tbcMedicine").TabPages.Cast<TabPage>().Select(t => t.Name));
+                Assert.True(Get<Button>(frm, "btnFind").Enabled);
+                Assert.False(Get<Button>(frm, "btnExcel").Enabled);
+                Assert.False(Get<Button>(frm, "btnReport").Visible);
+                Assert.False(Get<Button>(frm, "btnInStorage").Visible);
+                Assert.False(Get<Button>(frm, "btnCancel").Visible);
+                Assert.False(Get<CheckBox>(frm, "chkNewDataBase").Visible);
+                Assert.True(Get<ToolStripMenuItem>(frm, "mnuItemAdd").Enabled);
+                Assert.False(Get<ToolStripMenuItem>(frm, "mnuItemDelete").Enabled);
+                Assert.False(Grid(frm).Columns["Delete"].Visible);
+            });
+        }
+
+        [Fact]
+        public void Job19_Progress()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            Plan("InterPlan", "6901", "阿莫西林", "01", 10, 2.5f);
+            Plan("InterPlan", "6902", "维生素", "01", 4, 1.25f);
+            Voucher("RZ" + Today + "001", "FPZ", false);
+            ChsLine("RZ" + Today + "001", "00000001", "黄连", 3, 1.5f);
+            var progress = new System.Collections.Generic.List<int>();
+            Ui.Run(() =>
+            {
+                var frm = Open();
+                frm.Completed += progress.Add;
+                Ui.AnswerMessage(DialogResult.OK);
+                Ui.AnswerMessage(DialogResult.OK);
+                Click(frm, "btnLoadInPlan_Click");
+                Assert.Equal(new[] { 0, 0, 50, 100 }, progress);
+                ShowAll(frm, true);
+                progress.Clear();
+                Click(frm, "btnCheck_Click");
+                Assert.Equal(new[] { 0, 50, 100 }, progress);
+                progress.Clear();
+                Book(frm);
+                Assert.Equal(new[] { 0, 50, 100 }, progress.Take(3));
+                Assert.Equal(100, progress.Last());
+
+                SelectTab(frm, false);
+                progress.Clear();
+                Book(frm);
+                Assert.Equal(new[] { 0, 100 }, progress.Take(2));
+            });
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.lblNo = new Label { Text = "发票单号", AutoSize = true };
             this.txtNo = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
             this.lblVoucherDate = new Label { Text = "发票日期", AutoSize = true };
-            this.dtpVoucherDate = new DateTimePicker { Width = 120, Enabled = false };
+            this.dtpVoucherDate = new DateTimePicker { Width = 120, Enabled = false, Format = DateTimePickerFormat.Short };
             this.lblInStorageType = new Label { Text = "入库类型", AutoSize = true };
             this.cboInStorageType = new ComboBox { Width = 120, Enabled = false };
             this.lblSupplyFactory = new Label { Text = "供应厂商", AutoSize = true };
@@ -58,7 +58,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.lblMemo = new Label { Text = "备注", AutoSize = true };
             this.txtMemo = new Label { BorderStyle = BorderStyle.Fixed3D, Width = 120 };
             this.label3 = new Label { Text = "入库日期", AutoSize = true };
-            this.dtpInStorage = new DateTimePicker { Width = 120 };
+            this.dtpInStorage = new DateTimePicker { Width = 120, Format = DateTimePickerFormat.Short };
             this.lblIsIn = new Label { AutoSize = true, ForeColor = System.Drawing.Color.Red };
             Control[] header = { lblID, txtId, lblNo, txtNo, lblVoucherDate, dtpVoucherDate, lblInStorageType, cboInStorageType,
                 lblSupplyFactory, cboSupplyFactory, lblUser, txtUser, lblMemo, txtMemo, label3, dtpInStorage };
@@ -77,22 +77,22 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 列表和查找
             this.panel2 = new Panel { Dock = DockStyle.Top, Height = 30 };
             this.lblList = new Label { Text = "列表", AutoSize = true, Location = new System.Drawing.Point(8, 8) };
-            this.rdoInStorage = new RadioButton { Text = "入库单", Checked = true, AutoSize = true, Location = new System.Drawing.Point(48, 6) };
-            this.rdoAppendInStorage = new RadioButton { Text = "追加库", AutoSize = true, Location = new System.Drawing.Point(128, 6) };
-            this.rdoDictionary = new RadioButton { Text = "字典", AutoSize = true, Location = new System.Drawing.Point(208, 6) };
-            this.btnDictionary = new Button { Text = "字典目录", Location = new System.Drawing.Point(270, 3) };
-            this.lblBarCode = new Label { Text = "条形码", AutoSize = true, Location = new System.Drawing.Point(370, 8) };
-            this.txtBarCode = new TextBox { Location = new System.Drawing.Point(430, 4), Width = 130 };
-            this.lblChsCode = new Label { Text = "拼音码", AutoSize = true, Location = new System.Drawing.Point(580, 8) };
-            this.txtChsCode = new CalmeVik.BRIMETEC.Ctrl.TextBoxComm { Location = new System.Drawing.Point(630, 4), Width = 130, CharacterCasing = CharacterCasing.Upper };
+            this.rdoInStorage = new RadioButton { Text = "入库单", Checked = true, Location = new System.Drawing.Point(48, 6), Width = 80 };
+            this.rdoAppendInStorage = new RadioButton { Text = "追加库", Location = new System.Drawing.Point(138, 6), Width = 80 };
+            this.rdoDictionary = new RadioButton { Text = "字典", Location = new System.Drawing.Point(228, 6), Width = 70 };
+            this.btnDictionary = new Button { Text = "字典目录", Location = new System.Drawing.Point(308, 3) };
+            this.lblBarCode = new Label { Text = "条形码", AutoSize = true, Location = new System.Drawing.Point(400, 8) };
+            this.txtBarCode = new TextBox { Location = new System.Drawing.Point(460, 4), Width = 130 };
+            this.lblChsCode = new Label { Text = "拼音码", AutoSize = true, Location = new System.Drawing.Point(610, 8) };
+            this.txtChsCode = new CalmeVik.BRIMETEC.Ctrl.TextBoxComm { Location = new System.Drawing.Point(670, 4), Width = 130, CharacterCasing = CharacterCasing.Upper };
             this.panel2.Controls.AddRange(new Control[] { lblList, rdoInStorage, rdoAppendInStorage, rdoDictionary, btnDictionary, lblBarCode, txtBarCode, lblChsCode, txtChsCode });
 
             // 西药、中药两页：分类树和药品表格
             this.tbcMedicine = new TabControl { Dock = DockStyle.Fill };
             this.tabMdcPage = new TabPage { Name = "tabMdcPage", Text = "西药" };
             this.tabChsMdcPage = new TabPage { Name = "tabChsMdcPage", Text = "中药" };
-            this.spcMdc = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 160 };
-            this.spcMdcChs = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 160 };
+            this.spcMdc = new SplitContainer { Size = new System.Drawing.Size(1000, 400), FixedPanel = FixedPanel.Panel1, SplitterDistance = 160, Dock = DockStyle.Fill };
+            this.spcMdcChs = new SplitContainer { Size = new System.Drawing.Size(1000, 400), FixedPanel = FixedPanel.Panel1, SplitterDistance = 160, Dock = DockStyle.Fill };
             this.tvwMedicine = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = this.imlTreeNode };
             this.tvwChsMedicine = new TreeView { Dock = DockStyle.Fill, HideSelection = false, ImageList = this.imlTreeNode };
             this.dgveInStorage = new DataGridExtend();

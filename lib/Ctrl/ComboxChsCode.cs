@@ -67,5 +67,14 @@ namespace CalmeVik.BRIMETEC.Ctrl
             SelectionStart = caret;
             filtering = false;
         }
+
+        /// <summary>
+        /// 离开时若还没有选中项，选中检索出的第一项
+        /// </summary>
+        protected override void OnLeave(System.EventArgs e)
+        {
+            if (SelectedIndex < 0 && Text != "" && Items.Count > 0) SelectedIndex = 0;
+            base.OnLeave(e);
+        }
     }
 }

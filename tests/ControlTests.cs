@@ -94,6 +94,13 @@ namespace EnterStorage.Tests
                 combo.SelectedIndex = 0;
                 combo.SelectTagCode();
                 Assert.Equal("03", combo.Tag);
+
+                var next = new TextBox();
+                form.Controls.Add(next);
+                combo.Focus();
+                combo.Text = "hy";
+                next.Focus();
+                Assert.Equal("哈药集团", ((Bind)combo.SelectedItem).Name);
             });
         }
 

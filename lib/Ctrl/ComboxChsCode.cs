@@ -57,7 +57,8 @@ namespace CalmeVik.BRIMETEC.Ctrl
         protected override void OnTextChanged(System.EventArgs e)
         {
             base.OnTextChanged(e);
-            if (filtering || !Focused || SelectedIndex >= 0) return;
+            Bind selected = SelectedItem as Bind;
+            if (filtering || !Focused || (selected != null && selected.Name == Text)) return;
             filtering = true;
             string text = Text;
             int caret = SelectionStart;

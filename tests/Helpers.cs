@@ -221,6 +221,19 @@ namespace EnterStorage.Tests
     }
 
     /// <summary>
+    /// 程序的启动（Program.Start）：登录后建立主窗体，取消登录时为 null
+    /// </summary>
+    static class App
+    {
+        public static CalmeVik.BRIMETEC.Windows.EnterStorage.InStorageFrm Start()
+        {
+            var start = typeof(CalmeVik.BRIMETEC.Windows.EnterStorage.InStorageFrm).Assembly
+                .GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", BindingFlags.Static | BindingFlags.NonPublic);
+            return (CalmeVik.BRIMETEC.Windows.EnterStorage.InStorageFrm)Private.Invoke(start, null);
+        }
+    }
+
+    /// <summary>
     /// 按名称取窗体的私有字段、调用私有方法
     /// </summary>
     static class Private
@@ -236,6 +249,11 @@ namespace EnterStorage.Tests
         {
             var method = target.GetType().GetMethods(All).First(m => m.Name == name && m.GetParameters().Length == args.Length
                 && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            return Invoke(method, target, args);
+        }
+
+        public static object Invoke(MethodInfo method, object target, params object[] args)
+        {
             try { return method.Invoke(target, args); }
             catch (TargetInvocationException ex) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
         }

@@ -35,12 +35,25 @@ namespace EnterStorage.Tests
         {
             UserLogin.UserID = -1;
             Ui.Login("admin", "admin");
-            var start = typeof(InStorageFrm).Assembly.GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-            var frm = (InStorageFrm)start.Invoke(null, null);
+            var frm = App.Start();
             frm.Show();
             Application.DoEvents();
             ShowAll(frm, true);
             return frm;
+        }
+
+        /// <summary>
+        /// 两张未入库的单：西药 阿莫西林 10×2.5、维生素 4×1.25，中药 黄连 3×1.5
+        /// </summary>
+        static void OpenVouchers()
+        {
+            Db.Reset();
+            SeedDictionaries();
+            Voucher("RX" + Today + "001", "FP1", false);
+            Line("RX" + Today + "001", "6901", "阿莫西林", 10, 2.5f);
+            Line("RX" + Today + "001", "6902", "维生素", 4, 1.25f);
+            Voucher("RZ" + Today + "001", "FPZ", false);
+            ChsLine("RZ" + Today + "001", "00000001", "黄连", 3, 1.5f);
         }
 
         static void Voucher(string id, string voucherNo, bool isIn)
@@ -289,14 +302,8 @@ namespace EnterStorage.Tests
         [Fact]
         public void Job05_EditLineAndBookOneLine()
         {
-            Db.Reset();
-            SeedDictionaries();
-            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
-            Voucher(id, "FP1", false);
-            Line(id, "6901", "阿莫西林", 10, 2.5f);
-            Line(id, "6902", "维生素", 4, 1.25f);
-            Voucher(chsID, "FPZ", false);
-            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            string id = "RX" + Today + "001";
+            OpenVouchers();
             Ui.Run(() =>
             {
                 var frm = Open();
@@ -327,14 +334,8 @@ namespace EnterStorage.Tests
         [Fact]
         public void Job06_DeleteLine()
         {
-            Db.Reset();
-            SeedDictionaries();
-            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
-            Voucher(id, "FP1", false);
-            Line(id, "6901", "阿莫西林", 10, 2.5f);
-            Line(id, "6902", "维生素", 4, 1.25f);
-            Voucher(chsID, "FPZ", false);
-            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
+            string id = "RX" + Today + "001";
+            OpenVouchers();
             Ui.Run(() =>
             {
                 var frm = Open();
@@ -459,15 +460,9 @@ namespace EnterStorage.Tests
         [Fact]
         public void Job09_BookVoucher()
         {
-            Db.Reset();
-            SeedDictionaries();
-            string id = "RX" + Today + "001", chsID = "RZ" + Today + "001";
-            Voucher(id, "FP1", false);
-            Line(id, "6901", "阿莫西林", 10, 2.5f);
-            Line(id, "6902", "维生素", 4, 1.25f);
+            string id = "RX" + Today + "001";
+            OpenVouchers();
             Line(id, "6903", "无进价", 2, 0f);
-            Voucher(chsID, "FPZ", false);
-            ChsLine(chsID, "00000001", "黄连", 3, 1.5f);
             Ui.Run(() =>
             {
                 var frm = Open();
@@ -607,14 +602,7 @@ namespace EnterStorage.Tests
         [Fact]
         public void Job12_ExportExcel()
         {
-            Db.Reset();
-            SeedDictionaries();
-            string id = "RX" + Today + "001";
-            Voucher(id, "FP1", false);
-            Line(id, "6901", "阿莫西林", 10, 2.5f);
-            Line(id, "6902", "维生素", 4, 1.25f);
-            Voucher("RZ" + Today + "001", "FPZ", false);
-            ChsLine("RZ" + Today + "001", "00000001", "黄连", 3, 1.5f);
+            OpenVouchers();
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
             string chsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
             Ui.Run(() =>
@@ -889,8 +877,7 @@ namespace EnterStorage.Tests
             {
                 UserLogin.UserID = -1;
                 Ui.Login("clerk", "123");
-                var start = typeof(InStorageFrm).Assembly.GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-                var frm = (InStorageFrm)start.Invoke(null, null);
+                var frm = App.Start();
                 frm.Show();
                 Application.DoEvents();
                 Assert.Equal(new[] { "tabMdcPage" }, Get<TabControl>(frm, "tbcMedicine").TabPages.Cast<TabPage>().Select(t => t.Name));

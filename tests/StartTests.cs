@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using CalmeVik.BRIMETEC.Facade;
 using CalmeVik.BRIMETEC.Windows.EnterStorage;
@@ -9,12 +8,6 @@ namespace EnterStorage.Tests
 {
     public class StartTests
     {
-        static InStorageFrm Start()
-        {
-            var start = typeof(InStorageFrm).Assembly.GetType("CalmeVik.BRIMETEC.Windows.EnterStorage.Program").GetMethod("Start", BindingFlags.Static | BindingFlags.NonPublic);
-            return (InStorageFrm)start.Invoke(null, null);
-        }
-
         [Fact]
         public void AdministratorSeesBothTabsAndCancelledLoginEndsTheStart()
         {
@@ -23,7 +16,7 @@ namespace EnterStorage.Tests
             {
                 UserLogin.UserID = -1;
                 Ui.Login("admin", "admin");
-                InStorageFrm frm = Start();
+                InStorageFrm frm = App.Start();
                 Assert.Equal(0, UserLogin.RoleID);
                 Assert.Equal(2, Private.Get<TabControl>(frm, "tbcMedicine").TabPages.Count);
                 Assert.True(Private.Get<CheckBox>(frm, "chkNewDataBase").Enabled);
@@ -31,7 +24,7 @@ namespace EnterStorage.Tests
 
                 UserLogin.UserID = -1;
                 Ui.Answer(form => form is LoginFrm, form => form.DialogResult = DialogResult.Cancel);
-                Assert.Null(Start());
+                Assert.Null(App.Start());
                 // 取消登录时构造函数调用的 Application.Exit 留下的退出消息
                 Application.DoEvents();
             });

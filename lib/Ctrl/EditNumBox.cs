@@ -5,7 +5,8 @@ using CalmeVik.CSharp.Ctrl;
 namespace CalmeVik.BRIMETEC.Ctrl
 {
     /// <summary>
-    /// 数字输入框：Text 总是带 DecimalLength 位小数的数字
+    /// 数字输入框：Text 总是带 DecimalLength 位小数的数字。（Mono 的 TextBox 设置 Text 时先与 Text 比较，
+    /// 所以只重写设置，不重写读取。）
     /// </summary>
     public class EditNumBox : TextBoxEx
     {
@@ -13,7 +14,6 @@ namespace CalmeVik.BRIMETEC.Ctrl
 
         public EditNumBox()
         {
-            TextAlign = HorizontalAlignment.Right;
             base.Text = Format("");
         }
 
@@ -27,9 +27,11 @@ namespace CalmeVik.BRIMETEC.Ctrl
             }
         }
 
+        /// <summary>
+        /// 设置时按 DecimalLength 格式化；输入的文字在离开时格式化
+        /// </summary>
         public override string Text
         {
-            get { return Format(base.Text); }
             set { base.Text = Format(value); }
         }
 

@@ -228,29 +228,14 @@ namespace EnterStorage.Tests
         }
 
         /// <summary>
-        /// 在 InStorageEdit 中填写一行并按 button（"btnSave_Click" 保存，"btnOK_Click" 确定入库）
+        /// 在 InStorageEdit（条形码）或 InChsStorageEdit（中药 ID）中填写一行，选第一个单位和供应厂商，
+        /// 并按 button（"btnSave_Click" 保存，"btnOK_Click" 确定入库）；key、name 为 null 时不改
         /// </summary>
-        static void EditLine(string barCode, string name, string count, string price, string button)
+        static void EditLine<T>(string key, string name, string count, string price, string button) where T : Form
         {
-            OnDialog<InStorageEdit>(edit =>
+            OnDialog<T>(edit =>
             {
-                if (barCode != null) Get<TextBoxComm>(edit, "txtBarCode").Text = barCode;
-                if (name != null) Get<TextBoxComm>(edit, "mcbName").Text = name;
-                Private.Call(edit, "mcbName_Validating", null, new System.ComponentModel.CancelEventArgs());
-                Get<EditNumBox>(edit, "nebCount").Text = count;
-                Get<EditNumBox>(edit, "nebPrice").Text = price;
-                Get<Combox>(edit, "cboUnit").SelectedIndex = 0;
-                var supplier = Get<ComboxChsCode>(edit, "cboSupplyFactory");
-                supplier.SelectedIndex = 0;
-                Click(edit, button);
-            });
-        }
-
-        static void EditChsLine(string id, string name, string count, string price, string button)
-        {
-            OnDialog<InChsStorageEdit>(edit =>
-            {
-                if (id != null) Get<TextBoxComm>(edit, "txtChsMdcID").Text = id;
+                if (key != null) Get<TextBoxComm>(edit, edit is InStorageEdit ? "txtBarCode" : "txtChsMdcID").Text = key;
                 if (name != null) Get<TextBoxComm>(edit, "mcbName").Text = name;
                 Private.Call(edit, "mcbName_Validating", null, new System.ComponentModel.CancelEventArgs());
                 Get<EditNumBox>(edit, "nebCount").Text = count;
@@ -270,9 +255,9 @@ namespace EnterStorage.Tests
             {
                 var frm = Open();
                 NewVoucher(frm, "FP1");
-                EditLine("6901", "阿莫西林", "10", "2.5", "btnSave_Click");
+                EditLine<InStorageEdit>("6901", "阿莫西林", "10", "2.5", "btnSave_Click");
                 Click(frm, "mnuItemAdd_Click");
-                EditLine("6902", "维生素", "4", "1.25", "btnSave_Click");
+                EditLine<InStorageEdit>("6902", "维生素", "4", "1.25", "btnSave_Click");
                 Click(frm, "mnuItemAdd_Click");
                 Assert.Equal(new[] { "6901", "6902" }, Column(Grid(frm), "BarCode").OrderBy(b => b));
                 Assert.Equal("AMXL", Db.Scalar("select ChsCode from InStorage where BarCode='6901'"));
@@ -280,7 +265,7 @@ namespace EnterStorage.Tests
 
                 SelectTab(frm, false);
                 NewVoucher(frm, "FPZ");
-                EditChsLine("00000001", "黄连", "3", "1.5", "btnSave_Click");
+                EditLine<InChsStorageEdit>("00000001", "黄连", "3", "1.5", "btnSave_Click");
                 Click(frm, "mnuItemAdd_Click");
                 Assert.Equal(new[] { "黄连" }, Column(Grid(frm, false), "Name"));
                 Assert.Equal("总金额：4.50", Get<Label>(frm, "lblSum").Text);
@@ -309,13 +294,13 @@ namespace EnterStorage.Tests
                 var frm = Open();
                 var grid = Grid(frm);
                 Select(grid, "BarCode", "6901");
-                EditLine(null, null, "12", "2.5", "btnSave_Click");
+                EditLine<InStorageEdit>(null, null, "12", "2.5", "btnSave_Click");
                 Private.Call(frm, "dgveInStorage_CellDoubleClick", grid, CellOf(grid, "Name"));
                 Assert.Equal(12, Count("select Count from InStorage where BarCode='6901'"));
                 Assert.Equal("12", Convert.ToString(grid.SelectedRows[0].Cells["Count"].Value));
 
                 Select(grid, "BarCode", "6902");
-                EditLine(null, null, "5", "1.25", "btnOK_Click");
+                EditLine<InStorageEdit>(null, null, "5", "1.25", "btnOK_Click");
                 Click(frm, "mnuItemEdit_Click");
                 Assert.Equal(0, Count("select count(*) from InStorage where BarCode='6902'"));
                 Assert.Equal(5, Count("select Count from MdcBatch where BarCode='6902'"));
@@ -324,7 +309,7 @@ namespace EnterStorage.Tests
                 SelectTab(frm, false);
                 var chsGrid = Grid(frm, false);
                 Select(chsGrid, "ChsMdcID", "00000001");
-                EditChsLine(null, null, "6", "1.5", "btnOK_Click");
+                EditLine<InChsStorageEdit>(null, null, "6", "1.5", "btnOK_Click");
                 Private.Call(frm, "dgveInChsStorage_CellClick", chsGrid, CellOf(chsGrid, "Edit"));
                 Assert.Equal(6, Count("select Count from MdcChsBatch where ID='00000001'"));
                 Assert.Equal(0, Count("select count(*) from InChsStorage"));

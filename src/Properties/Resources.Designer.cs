@@ -22,6 +22,15 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage.Properties {
             }
         }
         
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
         internal static global::System.Drawing.Bitmap FORMATDO {
             get {
                 return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("FORMATDO", resourceCulture)));

@@ -101,6 +101,8 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 grid.Dock = DockStyle.Fill;
                 grid.AllowUserToAddRows = false;
+                grid.AllowUserToDeleteRows = false;
+                grid.ReadOnly = true;
                 grid.MultiSelect = false;
                 grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             }

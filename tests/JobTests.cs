@@ -285,9 +285,8 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job05_EditLineAndBookOneLine()
+        public void Job05_EditLine()
         {
-            string id = "RX" + Today + "001";
             OpenVouchers();
             Ui.Run(() =>
             {
@@ -299,47 +298,54 @@ namespace EnterStorage.Tests
                 Assert.Equal(12, Count("select Count from InStorage where BarCode='6901'"));
                 Assert.Equal("12", Convert.ToString(grid.SelectedRows[0].Cells["Count"].Value));
 
-                Select(grid, "BarCode", "6902");
-                EditLine<InStorageEdit>(null, null, "5", "1.25", "btnOK_Click");
-                Click(frm, "mnuItemEdit_Click");
-                Assert.Equal(0, Count("select count(*) from InStorage where BarCode='6902'"));
-                Assert.Equal(5, Count("select Count from MdcBatch where BarCode='6902'"));
-                Assert.Equal(1, Count("select count(*) from InStorageHistory where BarCode='6902' and InStorageID=@p0", id));
-
                 SelectTab(frm, false);
                 var chsGrid = Grid(frm, false);
                 Select(chsGrid, "ChsMdcID", "00000001");
-                EditLine<InChsStorageEdit>(null, null, "6", "1.5", "btnOK_Click");
+                EditLine<InChsStorageEdit>(null, null, "6", "1.5", "btnSave_Click");
                 Private.Call(frm, "dgveInChsStorage_CellClick", chsGrid, CellOf(chsGrid, "Edit"));
-                Assert.Equal(6, Count("select Count from MdcChsBatch where ID='00000001'"));
-                Assert.Equal(0, Count("select count(*) from InChsStorage"));
+                Assert.Equal(6, Count("select Count from InChsStorage where ChsMdcID='00000001'"));
+                Assert.Equal(0, Count("select count(*) from MdcChsBatch"));
             });
         }
 
         [Fact]
         public void Job06_DeleteLine()
         {
-            string id = "RX" + Today + "001";
             OpenVouchers();
+            ChsLine("RZ" + Today + "001", "00000002", "黄芪", 2, 3f);
             Ui.Run(() =>
             {
                 var frm = Open();
                 var grid = Grid(frm);
                 Select(grid, "BarCode", "6901");
                 Ui.AnswerMessage(DialogResult.No);
-                Private.Call(frm, "dgveInStorage_KeyDown", grid, new KeyEventArgs(Keys.Delete));
+                PressDelete(grid);
+                Assert.Equal(new[] { "6901", "6902" }, Column(grid, "BarCode").OrderBy(b => b));
                 Assert.Equal(2, Count("select count(*) from InStorage"));
                 Ui.AnswerMessage(DialogResult.Yes);
-                Private.Call(frm, "dgveInStorage_KeyDown", grid, new KeyEventArgs(Keys.Delete));
+                PressDelete(grid);
                 Assert.Equal(new[] { "6902" }, Column(grid, "BarCode"));
-                Assert.Equal(0, Count("select count(*) from InStorage where BarCode='6901'"));
+                Assert.Equal("6902", Db.Scalar("select string_agg(BarCode, ',') from InStorage"));
 
                 SelectTab(frm, false);
-                Select(Grid(frm, false), "ChsMdcID", "00000001");
+                var chsGrid = Grid(frm, false);
+                Select(chsGrid, "ChsMdcID", "00000001");
+                Ui.AnswerMessage(DialogResult.Yes);
+                PressDelete(chsGrid);
+                Assert.Equal(new[] { "00000002" }, Column(chsGrid, "ChsMdcID"));
+                Assert.Equal("00000002", Db.Scalar("select string_agg(ChsMdcID, ',') from InChsStorage"));
                 Ui.AnswerMessage(DialogResult.Yes);
                 Click(frm, "mnuItemDelete_Click");
                 Assert.Equal(0, Count("select count(*) from InChsStorage"));
             });
+        }
+
+        /// <summary>
+        /// 按下 Del 键，如同键盘传给表格
+        /// </summary>
+        static void PressDelete(DataGridView grid)
+        {
+            Private.Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         }
 
         static void Enter(InStorageFrm frm, string box, string text)

@@ -229,9 +229,9 @@ namespace EnterStorage.Tests
 
         /// <summary>
         /// 在 InStorageEdit（条形码）或 InChsStorageEdit（中药 ID）中填写一行，选第一个单位和供应厂商，
-        /// 并按 button（"btnSave_Click" 保存，"btnOK_Click" 确定入库）；key、name 为 null 时不改
+        /// 并按保存；key、name 为 null 时不改
         /// </summary>
-        static void EditLine<T>(string key, string name, string count, string price, string button) where T : Form
+        static void EditLine<T>(string key, string name, string count, string price) where T : Form
         {
             OnDialog<T>(edit =>
             {
@@ -242,7 +242,7 @@ namespace EnterStorage.Tests
                 Get<EditNumBox>(edit, "nebPrice").Text = price;
                 Get<Combox>(edit, "cboUnit").SelectedIndex = 0;
                 Get<ComboxChsCode>(edit, "cboSupplyFactory").SelectedIndex = 0;
-                Click(edit, button);
+                Click(edit, "btnSave_Click");
             });
         }
 
@@ -255,9 +255,9 @@ namespace EnterStorage.Tests
             {
                 var frm = Open();
                 NewVoucher(frm, "FP1");
-                EditLine<InStorageEdit>("6901", "阿莫西林", "10", "2.5", "btnSave_Click");
+                EditLine<InStorageEdit>("6901", "阿莫西林", "10", "2.5");
                 Click(frm, "mnuItemAdd_Click");
-                EditLine<InStorageEdit>("6902", "维生素", "4", "1.25", "btnSave_Click");
+                EditLine<InStorageEdit>("6902", "维生素", "4", "1.25");
                 Click(frm, "mnuItemAdd_Click");
                 Assert.Equal(new[] { "6901", "6902" }, Column(Grid(frm), "BarCode").OrderBy(b => b));
                 Assert.Equal("AMXL", Db.Scalar("select ChsCode from InStorage where BarCode='6901'"));
@@ -265,7 +265,7 @@ namespace EnterStorage.Tests
 
                 SelectTab(frm, false);
                 NewVoucher(frm, "FPZ");
-                EditLine<InChsStorageEdit>("00000001", "黄连", "3", "1.5", "btnSave_Click");
+                EditLine<InChsStorageEdit>("00000001", "黄连", "3", "1.5");
                 Click(frm, "mnuItemAdd_Click");
                 Assert.Equal(new[] { "黄连" }, Column(Grid(frm, false), "Name"));
                 Assert.Equal("总金额：4.50", Get<Label>(frm, "lblSum").Text);
@@ -293,7 +293,7 @@ namespace EnterStorage.Tests
                 var frm = Open();
                 var grid = Grid(frm);
                 Select(grid, "BarCode", "6901");
-                EditLine<InStorageEdit>(null, null, "12", "2.5", "btnSave_Click");
+                EditLine<InStorageEdit>(null, null, "12", "2.5");
                 Private.Call(frm, "dgveInStorage_CellDoubleClick", grid, CellOf(grid, "Name"));
                 Assert.Equal(12, Count("select Count from InStorage where BarCode='6901'"));
                 Assert.Equal("12", Convert.ToString(grid.SelectedRows[0].Cells["Count"].Value));
@@ -301,7 +301,7 @@ namespace EnterStorage.Tests
                 SelectTab(frm, false);
                 var chsGrid = Grid(frm, false);
                 Select(chsGrid, "ChsMdcID", "00000001");
-                EditLine<InChsStorageEdit>(null, null, "6", "1.5", "btnSave_Click");
+                EditLine<InChsStorageEdit>(null, null, "6", "1.5");
                 Private.Call(frm, "dgveInChsStorage_CellClick", chsGrid, CellOf(chsGrid, "Edit"));
                 Assert.Equal(6, Count("select Count from InChsStorage where ChsMdcID='00000001'"));
                 Assert.Equal(0, Count("select count(*) from MdcChsBatch"));

@@ -143,10 +143,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 this.dgvPrice.Rows[i].Cells["Price"].Value = 0;
             }
             // This needs at least one price type, since Rows[0] is indexed unconditionally.
-            // Checking row 0 does not copy its values into nebOutPrice, lblPriceType or
-            // lblPriceCode; only the grid events below do that.
+            // The checked row 0 gives lblPriceType and lblPriceCode; nebOutPrice follows the
+            // grid events below.
             this.dgvPrice.Rows[0].Selected = true;
             this.dgvPrice.Rows[0].Cells["CurPrice"].Value = true;
+            this.lblPriceType.Text = priceTypeBind[0].Name;
+            this.lblPriceCode.Text = priceTypeBind[0].Code;
         }
 
         /// <summary>
@@ -464,8 +466,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             mdcChsBatch.InCount = int.Parse(this.nebCount.Text);
             mdcChsBatch.OutPrice = float.Parse(this.nebOutPrice.Text);
             mdcChsBatch.InStorageDate = dtpInDate.Value.Date;
-            // lblPriceCode holds the designer's text until a grid event sets it from the chosen
-            // price row.
+            // lblPriceCode holds the code of the price row checked in the grid.
             mdcChsBatch.PriceCode = this.lblPriceCode.Text;
             return mdcChsBatch;
         }
@@ -496,6 +497,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
                     inStorageFCD.InsertInChsStorageHistory(chsStorageHistory);
                     inStorageFCD.DeleteInChsStorage(chsRoom.ID, chsRoom.Name, this.lblNo.Text);
+                    return true;
                 }
             }
             else
@@ -532,12 +534,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                         // generated one. So an empty ID is passed along with the name and receipt
                         // number.
                         inStorageFCD.DeleteInChsStorage("", chsRoom.Name, this.lblNo.Text);
+                        return true;
                     }
                 }
             }
-            // This is reached whenever the duplicate check and the confirmation pass, whatever
-            // counts the facade calls returned.
-            return true;
+            // Reached only when a room or batch write affected no rows: nothing was approved.
+            return false;
         }
 
         /// <summary>
@@ -821,6 +823,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             BaseInfoFrm baseInfoFrm = new BaseInfoFrm(false, "产地");
             baseInfoFrm.ShowDialog();
+            baseInfoFrm.Dispose();
         }
 
         /// <summary>
@@ -832,6 +835,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             BaseInfoFrm baseInfoFrm = new BaseInfoFrm(false, "供应厂商");
             baseInfoFrm.ShowDialog();
+            baseInfoFrm.Dispose();
         }
 
         /// <summary>
@@ -845,6 +849,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 BaseInfoFrm baseInfoFrm = new BaseInfoFrm(false, "单位");
                 baseInfoFrm.ShowDialog();
+                baseInfoFrm.Dispose();
                 // The list is reloaded so entries added in the dialog appear; Tag still holds the
                 // previously chosen code.
                 this.LoadMdcUnit();
@@ -866,6 +871,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 BaseInfoFrm baseInfoFrm = new BaseInfoFrm(false, "分类");
                 baseInfoFrm.ShowDialog();
+                baseInfoFrm.Dispose();
                 this.LoadMdcType();
             }
             catch (Exception ex)

@@ -229,10 +229,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 }
                 // If GetPriceType returns an empty array there is no row 0, and this line throws.
                 dgvPrice.Rows[0].Selected = true;
-                // Row 0 is ticked here, but lblPriceCode keeps its designer text and lblPriceType
-                // stays empty. They change only when the user clicks a CurPrice cell or edits the
-                // current row's price.
+                // Row 0 is ticked here and gives lblPriceType and lblPriceCode. They change again
+                // when the user clicks a CurPrice cell or edits the current row's price.
                 dgvPrice.Rows[0].Cells["CurPrice"].Value = true;
+                lblPriceType.Text = pricetype[0].Name;
+                lblPriceCode.Text = pricetype[0].Code;
         }
         private void LoadMdcType()
         {
@@ -474,6 +475,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                         inStorageFCD.InsertInStorageHistory(inStorageHistory);
                         //最后删除等待入库表
                         inStorageFCD.DeleteInStorage(mdcRoom.BarCode, mdcRoom.Name, this.lblID.Text);
+                        return true;
                     }
                 }
 
@@ -489,13 +491,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                         inStorageFCD.InsertInStorageHistory(inStorageHistory);
                         //最后删除等待入库表
                         inStorageFCD.DeleteInStorage(mdcRoom.BarCode, mdcRoom.Name, this.lblID.Text);
+                        return true;
                     }
                 }
             }
 
-            // True here means only that the user did not cancel the duplicate-date prompt. It is
-            // returned even when the writes above affect no rows.
-            return true;
+            // Reached only when a room or batch write affected no rows: nothing was booked.
+            return false;
         }
 
 
@@ -1166,6 +1168,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm fr = new CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm(true, "生产厂商");
             fr.ShowDialog();
+            fr.Dispose();
         }
 
         /// <summary>
@@ -1175,6 +1178,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm fr = new CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm(true, "供应厂商");
             fr.ShowDialog();
+            fr.Dispose();
         }
 
         /// <summary>
@@ -1186,6 +1190,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm fr = new CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm(true, "单位");
                 fr.ShowDialog();
+                fr.Dispose();
                 // The list is reloaded so entries added in the maintenance form appear at once.
                 this.LoadMdcUnit();
             }
@@ -1203,6 +1208,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm fr = new CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm(true,"分类");
                 fr.ShowDialog();
+                fr.Dispose();
                 this.LoadMdcType();
             }
             catch (Exception ex)
@@ -1226,6 +1232,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm fr = new CalmeVik.BRIMETEC.Windows.BaseCommon.BaseInfoFrm(true, "剂型");
                 fr.ShowDialog();
+                fr.Dispose();
                 this.LoadMdcDrugForm();
             }
             catch (Exception ex)

@@ -401,14 +401,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;
             }
-            // Only the literal strings "" and "0" are caught here. A value such as "0.00" passes
-            // this check.
-            if (curRow.Cells["Count"].Value.ToString() == "" || curRow.Cells["Count"].Value.ToString() == "0")
+            // An empty cell or any spelling of zero, such as "0.00", is caught here.
+            if (curRow.Cells["Count"].Value.ToString() == "" || Convert.ToDecimal(curRow.Cells["Count"].Value) == 0)
             {
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;
             }
-            if (curRow.Cells["Price"].Value.ToString() == "" || curRow.Cells["Price"].Value.ToString() == "0")
+            if (curRow.Cells["Price"].Value.ToString() == "" || Convert.ToDecimal(curRow.Cells["Price"].Value) == 0)
             {
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;

@@ -31,12 +31,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;
             }
-            if (curRow.Cells["Count"].Value.ToString() == "" || curRow.Cells["Count"].Value.ToString() == "0")
+            if (curRow.Cells["Count"].Value.ToString() == "" || Convert.ToDecimal(curRow.Cells["Count"].Value) == 0)
             {
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;
             }
-            if (curRow.Cells["Price"].Value.ToString() == "" || curRow.Cells["Price"].Value.ToString() == "0")
+            if (curRow.Cells["Price"].Value.ToString() == "" || Convert.ToDecimal(curRow.Cells["Price"].Value) == 0)
             {
                 curRow.DefaultCellStyle.BackColor = Color.Red;
                 return;
@@ -630,8 +630,9 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                         return base.ProcessCmdKey(ref msg, keyData);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return base.ProcessCmdKey(ref msg, keyData);
             }
         }

@@ -645,12 +645,14 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     var query = new FindInStorageFrm(true, new MdcRoomPermission(true));
                     query.Completed += Completing;
                     query.ShowDialog();
+                    query.Dispose();
                 }
                 else
                 {
                     var query = new FindInStorageFrm(false, new MdcRoomPermission(true));
                     query.Completed += Completing;
                     query.ShowDialog();
+                    query.Dispose();
                 }
             }
             catch (Exception ex)
@@ -892,11 +894,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 var baseInfoFrm = new BaseInfoFrm(true, "字典目录");
                 baseInfoFrm.ShowDialog();
+                baseInfoFrm.Dispose();
             }
             else
             {
                 var baseInfoFrm = new BaseInfoFrm(false, "字典目录");
                 baseInfoFrm.ShowDialog();
+                baseInfoFrm.Dispose();
             }
         }
 
@@ -1005,6 +1009,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 ShowTotalPages();
                 lblIsIn.Visible = false;
             }
+            query.Dispose();
         }
        
 

@@ -316,12 +316,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 								}
 							}
 
-							dgveInStorage.Excel_Close();
+							dgveInChsStorage.Excel_Close();
 							tvwChsMedicine_AfterSelect(null,null);
 						}
 						else
 						{
-							dgveInStorage.Excel_Close();
+							dgveInChsStorage.Excel_Close();
 							MessageBox.Show("打开文件失败！","错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 						}
 					}
@@ -338,6 +338,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 				this.Cursor=Cursors.Default;
 				Completing(100);
 				dgveInStorage.Excel_Close();
+				dgveInChsStorage.Excel_Close();
 				MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Error);
 			}
 		}
@@ -551,6 +552,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 				{
 					components.Dispose();
 				}
+				ReportTemplate.Completed-=new ReportTemplate.CompleteHandler(Completing);
 			}
 			base.Dispose( disposing );
 		}

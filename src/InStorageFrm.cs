@@ -158,8 +158,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.userFCD.DBCompleted += new CalmeVik.BRIMETEC.Facade.UserFCD.DBCompletedEventHandler(Completing);
             this.dgveInStorage.ExcelCompelete += new DataGridExtend.ToExcelHandler(Completing);
             this.dgveInChsStorage.ExcelCompelete += new DataGridExtend.ToExcelHandler(Completing);
-            // This subscribes to a static event, which keeps this form reachable and calling
-            // Completing after it closes.
+            // This subscribes to a static event; Dispose unsubscribes, so a closed form is not kept.
             ReportTemplate.Completed += new ReportTemplate.CompleteHandler(Completing);
             // Tabs are removed by system settings before Init runs. Init builds grids and trees
             // only for the tabs that remain, so the removal must stay ahead of Init.
@@ -167,12 +166,15 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             if (!SysDispositionFCD.MedicineChinese) tbcMedicine.TabPages.Remove(tabChsMdcPage);
 
             // An ID of -1 means nobody is logged in. Application.Exit does not stop this
-            // constructor, so Init and the permission steps still run after a cancelled login.
+            // constructor, so a cancelled login returns before Init and the permission steps.
             if (UserLogin.UserID == -1)
             {
                 LoginFrm loginFrm = new LoginFrm();
                 if (loginFrm.ShowDialog() != DialogResult.OK)
+                {
                     Application.Exit();
+                    return;
+                }
             }
 
             // Order matters. Init fills the lists and grid columns, the permission steps rely on
@@ -247,8 +249,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         }
         /// <summary>
         /// Editing state for an unbooked voucher. Load and Book follow the selected tab's
-        /// permission, but the Add/Edit/Delete menus and columns are shown without checking the
-        /// role.
+        /// permission, and the Add/Edit/Delete columns follow each grid's own permission.
         /// </summary>
         private void InStoragingState()
         {
@@ -271,23 +272,23 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             mnuItemEdit.Visible = true;
             mnuItemDelete.Visible = true;
             tsmEditSpl.Visible = true;
-            mnuLoadPlan.Enabled = true;
-            mnuItemInStorage.Enabled = true;
+            mnuLoadPlan.Enabled = SelectStoragePermission.Load;
+            mnuItemInStorage.Enabled = SelectStoragePermission.InStorageItem;
             lblBarCode.Visible = true;
             txtBarCode.Visible = true;
             lblChsCode.Visible = true;
             txtChsCode.Visible = true;
             if (dgveInStorage.ColumnCount > 0)
             {
-                dgveInStorage.Columns["Add"].Visible = true;
-                dgveInStorage.Columns["Edit"].Visible = true;
-                dgveInStorage.Columns["Delete"].Visible = true;
+                dgveInStorage.Columns["Add"].Visible = inStoragePermission.Add;
+                dgveInStorage.Columns["Edit"].Visible = inStoragePermission.Edit;
+                dgveInStorage.Columns["Delete"].Visible = inStoragePermission.Delete;
             }
             if (dgveInChsStorage.ColumnCount > 0)
             {
-                dgveInChsStorage.Columns["Add"].Visible = true;
-                dgveInChsStorage.Columns["Edit"].Visible = true;
-                dgveInChsStorage.Columns["Delete"].Visible = true;
+                dgveInChsStorage.Columns["Add"].Visible = inChsStoragePermission.Add;
+                dgveInChsStorage.Columns["Edit"].Visible = inChsStoragePermission.Edit;
+                dgveInChsStorage.Columns["Delete"].Visible = inChsStoragePermission.Delete;
             }
         }
         private void Clear()

@@ -248,8 +248,10 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
         private void InStorageOrder_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.Color.White, 2), new Point(5, btnOk.Top - 10), new Point(this.Width - 15, btnOk.Top - 10));
-            e.Graphics.DrawLine(new System.Drawing.Pen(System.Drawing.SystemColors.ButtonShadow), new Point(5, btnOk.Top - 10), new Point(this.Width - 17, btnOk.Top - 10));
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.White, 2))
+                e.Graphics.DrawLine(pen, new Point(5, btnOk.Top - 10), new Point(this.Width - 15, btnOk.Top - 10));
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.SystemColors.ButtonShadow))
+                e.Graphics.DrawLine(pen, new Point(5, btnOk.Top - 10), new Point(this.Width - 17, btnOk.Top - 10));
         }
 
         private void btnSupplyFactory_Click(object sender, EventArgs e)
@@ -260,12 +262,14 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 {
                     BaseInfoFrm frmBaseInfo = new BaseInfoFrm(true, "供应厂商");
                     frmBaseInfo.ShowDialog();
+                    frmBaseInfo.Dispose();
                     MdcSupplyFactory();
                 }
                 else
                 {
                     BaseInfoFrm frmBaseInfo = new BaseInfoFrm(false, "供应厂商");
                     frmBaseInfo.ShowDialog();
+                    frmBaseInfo.Dispose();
                     MdcChsSupplyFactory();
                 }
             }
@@ -283,11 +287,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 {
                     BaseInfoFrm frmBaseInfo = new BaseInfoFrm(true, "入库类型");
                     frmBaseInfo.ShowDialog();
+                    frmBaseInfo.Dispose();
                 }
                 else
                 {
                     BaseInfoFrm frmBaseInfo = new BaseInfoFrm(false, "入库类型");
                     frmBaseInfo.ShowDialog();
+                    frmBaseInfo.Dispose();
                 }
                 // Reloads the types so ones added in the dialog appear.
                 this.MdcInStorageType();

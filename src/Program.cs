@@ -23,16 +23,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// </summary>
         internal static InStorageFrm Start()
         {
-            InStorageFrm inStorageFrm;
-            try
-            {
-                inStorageFrm = new InStorageFrm();
-            }
-            catch (NullReferenceException) when (UserLogin.UserID == -1)
-            {
-                // 没有登录时没有可看的页面，构造函数在选中页面为空处停下
-                return null;
-            }
+            InStorageFrm inStorageFrm = new InStorageFrm();
             if (UserLogin.UserID == -1) return null;
             string title = inStorageFrm.Text;
             inStorageFrm.Completed += present => inStorageFrm.Text = string.Format("{0} - {1}%", title, present);

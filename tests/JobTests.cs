@@ -802,6 +802,10 @@ namespace EnterStorage.Tests
             Db.Reset();
             SeedDictionaries();
             Db.Execute("insert into MdcDictionary (BarCode, Name, ChsCode, TypeCode, UnitCode) values ('6920', '红霉素', 'HMS', '01', '01')");
+            // 已有库存的药品：售价取自上一批次
+            Db.Execute("insert into MdcDictionary (BarCode, Name, ChsCode, TypeCode, UnitCode) values ('6921', '青霉素', 'QMS', '01', '01')");
+            Db.Execute("insert into MdcRoom (BarCode, Name, ChsCode, TypeCode, UnitCode) values ('6921', '青霉素', 'QMS', '01', '01')");
+            Db.Execute("insert into MdcBatch (BarCode, Count, InPrice, InCount, OutPrice, PriceCode) values ('6921', 5, 2, 5, 4, '01')");
             string allocated = null, refused = null;
             Ui.Run(() =>
             {
@@ -817,6 +821,15 @@ namespace EnterStorage.Tests
                     Click(edit, "btnOK_Click");
                 });
                 Enter(frm, "txtBarCode", "6920");
+
+                OnDialog<InStorageEdit>(edit =>
+                {
+                    Get<EditNumBox>(edit, "nebCount").Text = "10";
+                    Get<EditNumBox>(edit, "nebPrice").Text = "2";
+                    Get<ComboxChsCode>(edit, "cboSupplyFactory").SelectedIndex = 0;
+                    Click(edit, "btnOK_Click");
+                });
+                Enter(frm, "txtBarCode", "6921");
 
                 OnDialog<InStorageEdit>(edit =>
                 {
@@ -849,6 +862,8 @@ namespace EnterStorage.Tests
             Assert.Equal(20, Count("select Count from MdcBatch where BarCode='6920'"));
             Assert.Equal(5f, (float)Db.Scalar("select PriceValue from MdcPrice where BarCode='6920' and PriceCode='01'"));
             Assert.Equal(5f, (float)Db.Scalar("select OutPrice from MdcBatch where BarCode='6920'"));
+            Assert.Equal(4f, (float)Db.Scalar("select OutPrice from MdcBatch where BarCode='6921' and InCount=10"));
+            Assert.Equal("01", Db.Scalar("select PriceCode from MdcBatch where BarCode='6921' and InCount=10"));
             Assert.Equal("SYS_A00001", allocated);
             Assert.Equal("该条形码已经分配，请重新分配！", refused);
             Assert.Equal("黄连", Db.Scalar("select Name from MdcChsRoom where ID='00000001'"));
@@ -861,7 +876,8 @@ namespace EnterStorage.Tests
         {
             Db.Reset();
             SeedDictionaries();
-            Voucher("RX" + Today + "001", "FP1", false);
+            Voucher("RX" + Today + "001", "FP1", true);
+            Voucher("RX" + Today + "002", "FP2", false);
             Db.Execute("insert into Users (Name, Password, RoleID) values ('clerk', '123', 5)");
             Db.Execute("insert into RolePermission values (5, 'X1301'), (5, 'X1302'), (5, 'X1307'), (5, 'Y1303')");
             Ui.Run(() =>
@@ -881,6 +897,15 @@ namespace EnterStorage.Tests
                 Assert.True(Get<ToolStripMenuItem>(frm, "mnuItemAdd").Enabled);
                 Assert.False(Get<ToolStripMenuItem>(frm, "mnuItemDelete").Enabled);
                 Assert.False(Grid(frm).Columns["Delete"].Visible);
+
+                // 翻到已入库的单再回到未入库的单：仍按角色的权限
+                Click(frm, "btnPrevious_Click");
+                Click(frm, "btnNext_Click");
+                Assert.Equal("未入库", Get<Label>(frm, "lblIsIn").Text);
+                Assert.False(Grid(frm).Columns["Delete"].Visible);
+                Assert.True(Grid(frm).Columns["Edit"].Visible);
+                Assert.False(Get<ToolStripMenuItem>(frm, "mnuItemInStorage").Enabled);
+                Assert.False(Get<ToolStripMenuItem>(frm, "mnuLoadPlan").Enabled);
             });
         }
 

@@ -22,7 +22,8 @@ namespace EnterStorage.Tests
                 Assert.True(Private.Get<CheckBox>(frm, "chkNewDataBase").Enabled);
                 frm.Dispose();
 
-                UserLogin.UserID = -1;
+                // 如新启动的程序：尚未登录
+                UserLogin.UserID = UserLogin.RoleID = -1;
                 Ui.Answer(form => form is LoginFrm, form => form.DialogResult = DialogResult.Cancel);
                 Assert.Null(App.Start());
                 // 取消登录时构造函数调用的 Application.Exit 留下的退出消息

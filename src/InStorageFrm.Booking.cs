@@ -483,13 +483,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             if (SysDispositionFCD.InCountTogether)
             {
-                MdcBatchView badView = inStorageFCD.GetMdcBatchView(mdcBatch.BarCode);
+                MdcBatchView batchView = inStorageFCD.GetMdcBatchView(mdcBatch.BarCode);
                 // Only a negative stock count is added in, which lowers the incoming quantity. For
                 // example, a receipt of 10 against a stock of -3 is written as 7, while a positive
                 // stock leaves the 10 unchanged.
-                if (badView.Count < 0)
+                if (batchView.Count < 0)
                 {
-                    mdcBatch.Count += badView.Count;
+                    mdcBatch.Count += batchView.Count;
                 }
             }
             return mdcBatch;
@@ -504,12 +504,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         {
             if (SysDispositionFCD.InCountTogether)
             {
-                MdcChsBatchView mad = inStorageFCD.GetMdcChsBatchView(mdcBatch.ID);
+                MdcChsBatchView batchView = inStorageFCD.GetMdcChsBatchView(mdcBatch.ID);
                 // As with Western stock, only a negative count is added, so 10 received against -3
                 // becomes 7.
-                if (mad.Count < 0)
+                if (batchView.Count < 0)
                 {
-                    mdcBatch.Count += mad.Count;
+                    mdcBatch.Count += batchView.Count;
                 }
             }
             return mdcBatch;
@@ -540,18 +540,18 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     bmb.SuspendBinding();
                     InStorage(curRow);
                     bmb.ResumeBinding();
-                    if (a!=null)
+                    if (progress!=null)
                     {
                         // Integer division: row 3 of 8 reports 3 * 100 / 8 = 37.
-                        a(curIndex * 100 / totalCount);
+                        progress(curIndex * 100 / totalCount);
                     }
                 }
 
             }
             // The final 100 is sent even when every row was skipped or failed.
-            if (a!=null)
+            if (progress!=null)
             {
-                a(100);
+                progress(100);
             }
             
         }

@@ -141,7 +141,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     // Reports progress as a whole percentage before each row. For 3 rows the
                     // values are 0, 33 and 66, and the final call after the loop sends 100. The
                     // division comes after the multiply, so an empty grid never reaches this line.
-                    if (a != null) a(Rows.IndexOf(row)*100/Rows.Count);
+                    if (progress != null) progress(Rows.IndexOf(row)*100/Rows.Count);
                     if (tbcMedicine.SelectedTab.Name == "tabMdcPage")
                     {
                         // Value.ToString() assumes every cell holds a value. A null cell throws
@@ -179,7 +179,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                         row.DefaultCellStyle.BackColor = Color.White;
                     }
                 }
-                if (a != null) a(100);
+                if (progress != null) progress(100);
                 Cursor = Cursors.Default;
             }
             catch (Exception ex)

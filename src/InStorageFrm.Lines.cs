@@ -131,16 +131,16 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     InChsStorage(curRow);
                     manager.ResumeBinding();
 
-                    if (a != null)
+                    if (progress != null)
                     {
                         // Progress is integer percent of the row index, e.g. row 3 of 8 reports
                         // 37; the final call below forces 100.
-                        a(index * 100 / count);
+                        progress(index * 100 / count);
                     }
                 }
             }
             // Unlike the calls above, this call is not guarded against a null callback.
-            a(100);
+            progress(100);
         }
 
         #region 编辑饮片信息
@@ -497,9 +497,9 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // code matches.
             Bind inStorageSupplyFactory = cboSupplyFactory.SelectedItem as Bind;
             DataTable dt = inStorageFCD.GetInterPlan();
-            if (a != null)
+            if (progress != null)
             {
-                a(0);
+                progress(0);
             }
             InStorage iInStorage;
             foreach (DataRow curRow in dt.Rows)
@@ -525,16 +525,16 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     }
                     // Progress is reported only for rows that pass the supplier filter, so the
                     // value can jump between steps.
-                    if (a != null)
+                    if (progress != null)
                     {
-                        a(dt.Rows.IndexOf(curRow) * 100 / dt.Rows.Count);
+                        progress(dt.Rows.IndexOf(curRow) * 100 / dt.Rows.Count);
                     }
                 }
             }
 
-            if (a != null)
+            if (progress != null)
             {
-                a(100);
+                progress(100);
             }
             MessageBox.Show("载入数据完毕！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
             // Reloads the grid for the current tree selection so the imported rows appear.
@@ -569,16 +569,16 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                             inStorageFCD.InsertInChsStorage(iInChsStorage);
                         }
                     }
-                    if (a != null)
+                    if (progress != null)
                     {
-                        a(dt.Rows.IndexOf(curRow) * 100 / dt.Rows.Count);
+                        progress(dt.Rows.IndexOf(curRow) * 100 / dt.Rows.Count);
                     }
                 }
             }
 
-            if (a != null)
+            if (progress != null)
             {
-                a(100);
+                progress(100);
             }
             MessageBox.Show("载入数据完毕！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
             tvwChsMedicine_AfterSelect(null, null);

@@ -55,7 +55,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// <summary>
         /// 进度回调：经 Completing 转给 Completed 的订阅者
         /// </summary>
-        CompleteHandler a { get { return Completing; } }
+        CompleteHandler progress { get { return Completing; } }
         Control facouCtrl;
         private string MSG_SUM = "总金额：{0}";
         private string MSG_PAGE = "共{0}张";

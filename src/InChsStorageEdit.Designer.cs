@@ -251,7 +251,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.cboUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboUnit.FormattingEnabled = true;
-            this.cboUnit.FoucEnterContrl = this.cboSupplyFactory;
+            this.cboUnit.FocusEnterControl = this.cboSupplyFactory;
             this.cboUnit.Location = new System.Drawing.Point(67, 106);
             this.cboUnit.Name = "cboUnit";
             this.cboUnit.Size = new System.Drawing.Size(79, 20);
@@ -264,11 +264,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboSupplyFactory.DisplayMember = "Name";
             this.cboSupplyFactory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.cboSupplyFactory.FormattingEnabled = true;
-            this.cboSupplyFactory.FoucDownContrl = this.nebPrice;
-            this.cboSupplyFactory.FoucEnterContrl = this.nebPrice;
-            this.cboSupplyFactory.FoucLeftContrl = this.cboUnit;
-            this.cboSupplyFactory.FoucRightContrl = this.nebPrice;
-            this.cboSupplyFactory.FoucUpContrl = this.cboProductionArea;
+            this.cboSupplyFactory.FocusDownControl = this.nebPrice;
+            this.cboSupplyFactory.FocusEnterControl = this.nebPrice;
+            this.cboSupplyFactory.FocusLeftControl = this.cboUnit;
+            this.cboSupplyFactory.FocusRightControl = this.nebPrice;
+            this.cboSupplyFactory.FocusUpControl = this.cboProductionArea;
             this.cboSupplyFactory.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.cboSupplyFactory.Location = new System.Drawing.Point(335, 106);
             this.cboSupplyFactory.MaxDropDownItems = 6;
@@ -284,11 +284,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.nebPrice.BackColor = System.Drawing.Color.LemonChiffon;
             this.nebPrice.DecimalLength = 4;
-            this.nebPrice.FoucDownContrl = this.nebCount;
-            this.nebPrice.FoucEnterContrl = this.nebCount;
-            this.nebPrice.FoucLeftContrl = this.cboSupplyFactory;
-            this.nebPrice.FoucRightContrl = this.nebCount;
-            this.nebPrice.FoucUpContrl = this.cboUnit;
+            this.nebPrice.FocusDownControl = this.nebCount;
+            this.nebPrice.FocusEnterControl = this.nebCount;
+            this.nebPrice.FocusLeftControl = this.cboSupplyFactory;
+            this.nebPrice.FocusRightControl = this.nebCount;
+            this.nebPrice.FocusUpControl = this.cboUnit;
             this.nebPrice.Location = new System.Drawing.Point(75, 32);
             this.nebPrice.Name = "nebPrice";
             this.nebPrice.Size = new System.Drawing.Size(105, 21);
@@ -298,11 +298,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // nebCount
             // 
             this.nebCount.BackColor = System.Drawing.Color.LemonChiffon;
-            this.nebCount.FoucDownContrl = this.btnSave;
-            this.nebCount.FoucEnterContrl = this.nebOutPrice;
-            this.nebCount.FoucLeftContrl = this.nebPrice;
-            this.nebCount.FoucRightContrl = this.btnSave;
-            this.nebCount.FoucUpContrl = this.cboSupplyFactory;
+            this.nebCount.FocusDownControl = this.btnSave;
+            this.nebCount.FocusEnterControl = this.nebOutPrice;
+            this.nebCount.FocusLeftControl = this.nebPrice;
+            this.nebCount.FocusRightControl = this.btnSave;
+            this.nebCount.FocusUpControl = this.cboSupplyFactory;
             this.nebCount.Location = new System.Drawing.Point(75, 85);
             this.nebCount.Name = "nebCount";
             this.nebCount.Size = new System.Drawing.Size(105, 21);
@@ -339,11 +339,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.nebOutPrice.BackColor = System.Drawing.Color.Empty;
             this.nebOutPrice.DecimalLength = 4;
             this.nebOutPrice.Enabled = false;
-            this.nebOutPrice.FoucDownContrl = this.nebMinStorage;
-            this.nebOutPrice.FoucEnterContrl = this.nebMinStorage;
-            this.nebOutPrice.FoucLeftContrl = this.nebPrice;
-            this.nebOutPrice.FoucRightContrl = this.nebCount;
-            this.nebOutPrice.FoucUpContrl = this.nebPrice;
+            this.nebOutPrice.FocusDownControl = this.nebMinStorage;
+            this.nebOutPrice.FocusEnterControl = this.nebMinStorage;
+            this.nebOutPrice.FocusLeftControl = this.nebPrice;
+            this.nebOutPrice.FocusRightControl = this.nebCount;
+            this.nebOutPrice.FocusUpControl = this.nebPrice;
             this.nebOutPrice.Location = new System.Drawing.Point(75, 136);
             this.nebOutPrice.Name = "nebOutPrice";
             this.nebOutPrice.Size = new System.Drawing.Size(105, 21);
@@ -352,11 +352,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // nebMinStorage
             // 
-            this.nebMinStorage.FoucDownContrl = this.nebMaxStorage;
-            this.nebMinStorage.FoucEnterContrl = this.nebMaxStorage;
-            this.nebMinStorage.FoucLeftContrl = this.cboUnit;
-            this.nebMinStorage.FoucRightContrl = this.txtFractionBase;
-            this.nebMinStorage.FoucUpContrl = this.txtStandards;
+            this.nebMinStorage.FocusDownControl = this.nebMaxStorage;
+            this.nebMinStorage.FocusEnterControl = this.nebMaxStorage;
+            this.nebMinStorage.FocusLeftControl = this.cboUnit;
+            this.nebMinStorage.FocusRightControl = this.txtFractionBase;
+            this.nebMinStorage.FocusUpControl = this.txtStandards;
             this.nebMinStorage.Location = new System.Drawing.Point(75, 33);
             this.nebMinStorage.Name = "nebMinStorage";
             this.nebMinStorage.Size = new System.Drawing.Size(105, 21);
@@ -364,11 +364,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // nebMaxStorage
             // 
-            this.nebMaxStorage.FoucDownContrl = this.txtFractionBase;
-            this.nebMaxStorage.FoucEnterContrl = this.txtFractionBase;
-            this.nebMaxStorage.FoucLeftContrl = this.nebMinStorage;
-            this.nebMaxStorage.FoucRightContrl = this.txtDiscount;
-            this.nebMaxStorage.FoucUpContrl = this.nebMinStorage;
+            this.nebMaxStorage.FocusDownControl = this.txtFractionBase;
+            this.nebMaxStorage.FocusEnterControl = this.txtFractionBase;
+            this.nebMaxStorage.FocusLeftControl = this.nebMinStorage;
+            this.nebMaxStorage.FocusRightControl = this.txtDiscount;
+            this.nebMaxStorage.FocusUpControl = this.nebMinStorage;
             this.nebMaxStorage.Location = new System.Drawing.Point(75, 103);
             this.nebMaxStorage.Name = "nebMaxStorage";
             this.nebMaxStorage.Size = new System.Drawing.Size(105, 21);
@@ -376,11 +376,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtFractionBase
             // 
-            this.txtFractionBase.FoucDownContrl = this.txtDiscount;
-            this.txtFractionBase.FoucEnterContrl = this.txtDiscount;
-            this.txtFractionBase.FoucLeftContrl = this.nebMinStorage;
-            this.txtFractionBase.FoucRightContrl = this.txtDiscount;
-            this.txtFractionBase.FoucUpContrl = this.cboUnit;
+            this.txtFractionBase.FocusDownControl = this.txtDiscount;
+            this.txtFractionBase.FocusEnterControl = this.txtDiscount;
+            this.txtFractionBase.FocusLeftControl = this.nebMinStorage;
+            this.txtFractionBase.FocusRightControl = this.txtDiscount;
+            this.txtFractionBase.FocusUpControl = this.cboUnit;
             this.txtFractionBase.Location = new System.Drawing.Point(335, 36);
             this.txtFractionBase.Name = "txtFractionBase";
             this.txtFractionBase.Size = new System.Drawing.Size(86, 21);
@@ -403,11 +403,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtStandards
             // 
-            this.txtStandards.FoucDownContrl = this.cboUnit;
-            this.txtStandards.FoucEnterContrl = this.cboProductionArea;
-            this.txtStandards.FoucLeftContrl = this.txtChsCode;
-            this.txtStandards.FoucRightContrl = this.cboProductionArea;
-            this.txtStandards.FoucUpContrl = this.mcbName;
+            this.txtStandards.FocusDownControl = this.cboUnit;
+            this.txtStandards.FocusEnterControl = this.cboProductionArea;
+            this.txtStandards.FocusLeftControl = this.txtChsCode;
+            this.txtStandards.FocusRightControl = this.cboProductionArea;
+            this.txtStandards.FocusUpControl = this.mcbName;
             this.txtStandards.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.txtStandards.Location = new System.Drawing.Point(67, 79);
             this.txtStandards.Name = "txtStandards";
@@ -419,11 +419,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboProductionArea.DisplayMember = "Name";
             this.cboProductionArea.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.cboProductionArea.FormattingEnabled = true;
-            this.cboProductionArea.FoucDownContrl = this.cboSupplyFactory;
-            this.cboProductionArea.FoucEnterContrl = this.cboUnit;
-            this.cboProductionArea.FoucLeftContrl = this.txtStandards;
-            this.cboProductionArea.FoucRightContrl = this.cboUnit;
-            this.cboProductionArea.FoucUpContrl = this.txtChsCode;
+            this.cboProductionArea.FocusDownControl = this.cboSupplyFactory;
+            this.cboProductionArea.FocusEnterControl = this.cboUnit;
+            this.cboProductionArea.FocusLeftControl = this.txtStandards;
+            this.cboProductionArea.FocusRightControl = this.cboUnit;
+            this.cboProductionArea.FocusUpControl = this.txtChsCode;
             this.cboProductionArea.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.cboProductionArea.Location = new System.Drawing.Point(335, 79);
             this.cboProductionArea.MaxDropDownItems = 6;
@@ -438,11 +438,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // txtChsCode
             // 
             this.txtChsCode.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
-            this.txtChsCode.FoucDownContrl = this.cboProductionArea;
-            this.txtChsCode.FoucEnterContrl = this.txtStandards;
-            this.txtChsCode.FoucLeftContrl = this.mcbName;
-            this.txtChsCode.FoucRightContrl = this.txtStandards;
-            this.txtChsCode.FoucUpContrl = this.cboMdcType;
+            this.txtChsCode.FocusDownControl = this.cboProductionArea;
+            this.txtChsCode.FocusEnterControl = this.txtStandards;
+            this.txtChsCode.FocusLeftControl = this.mcbName;
+            this.txtChsCode.FocusRightControl = this.txtStandards;
+            this.txtChsCode.FocusUpControl = this.cboMdcType;
             this.txtChsCode.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.txtChsCode.Location = new System.Drawing.Point(335, 52);
             this.txtChsCode.Name = "txtChsCode";
@@ -452,11 +452,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // mcbName
             // 
             this.mcbName.BackColor = System.Drawing.Color.LemonChiffon;
-            this.mcbName.FoucDownContrl = this.txtStandards;
-            this.mcbName.FoucEnterContrl = this.txtChsCode;
-            this.mcbName.FoucLeftContrl = this.cboMdcType;
-            this.mcbName.FoucRightContrl = this.txtChsCode;
-            this.mcbName.FoucUpContrl = this.cboMdcType;
+            this.mcbName.FocusDownControl = this.txtStandards;
+            this.mcbName.FocusEnterControl = this.txtChsCode;
+            this.mcbName.FocusLeftControl = this.cboMdcType;
+            this.mcbName.FocusRightControl = this.txtChsCode;
+            this.mcbName.FocusUpControl = this.cboMdcType;
             this.mcbName.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.mcbName.Location = new System.Drawing.Point(67, 52);
             this.mcbName.Name = "mcbName";
@@ -468,7 +468,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.cboMdcType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboMdcType.FormattingEnabled = true;
-            this.cboMdcType.FoucEnterContrl = this.mcbName;
+            this.cboMdcType.FocusEnterControl = this.mcbName;
             this.cboMdcType.Location = new System.Drawing.Point(335, 26);
             this.cboMdcType.Name = "cboMdcType";
             this.cboMdcType.Size = new System.Drawing.Size(94, 20);
@@ -523,11 +523,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // txtWorker
             // 
             this.txtWorker.Enabled = false;
-            this.txtWorker.FoucDownContrl = null;
-            this.txtWorker.FoucEnterContrl = null;
-            this.txtWorker.FoucLeftContrl = null;
-            this.txtWorker.FoucRightContrl = null;
-            this.txtWorker.FoucUpContrl = null;
+            this.txtWorker.FocusDownControl = null;
+            this.txtWorker.FocusEnterControl = null;
+            this.txtWorker.FocusLeftControl = null;
+            this.txtWorker.FocusRightControl = null;
+            this.txtWorker.FocusUpControl = null;
             this.txtWorker.Location = new System.Drawing.Point(68, 133);
             this.txtWorker.Name = "txtWorker";
             this.txtWorker.Size = new System.Drawing.Size(112, 21);
@@ -545,11 +545,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // txtChsMdcID
             // 
             this.txtChsMdcID.BackColor = System.Drawing.Color.LemonChiffon;
-            this.txtChsMdcID.FoucDownContrl = null;
-            this.txtChsMdcID.FoucEnterContrl = null;
-            this.txtChsMdcID.FoucLeftContrl = null;
-            this.txtChsMdcID.FoucRightContrl = null;
-            this.txtChsMdcID.FoucUpContrl = null;
+            this.txtChsMdcID.FocusDownControl = null;
+            this.txtChsMdcID.FocusEnterControl = null;
+            this.txtChsMdcID.FocusLeftControl = null;
+            this.txtChsMdcID.FocusRightControl = null;
+            this.txtChsMdcID.FocusUpControl = null;
             this.txtChsMdcID.Location = new System.Drawing.Point(67, 24);
             this.txtChsMdcID.MaxLength = 8;
             this.txtChsMdcID.Name = "txtChsMdcID";

@@ -1716,11 +1716,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboProductionFactory.DisplayMember = "Name";
             this.cboProductionFactory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.cboProductionFactory.FormattingEnabled = true;
-            this.cboProductionFactory.FoucDownContrl = null;
-            this.cboProductionFactory.FoucEnterContrl = this.txtStandards;
-            this.cboProductionFactory.FoucLeftContrl = this.txtLicenseTitle;
-            this.cboProductionFactory.FoucRightContrl = this.txtStandards;
-            this.cboProductionFactory.FoucUpContrl = this.txtChsCode;
+            this.cboProductionFactory.FocusDownControl = null;
+            this.cboProductionFactory.FocusEnterControl = this.txtStandards;
+            this.cboProductionFactory.FocusLeftControl = this.txtLicenseTitle;
+            this.cboProductionFactory.FocusRightControl = this.txtStandards;
+            this.cboProductionFactory.FocusUpControl = this.txtChsCode;
             this.cboProductionFactory.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.cboProductionFactory.Location = new System.Drawing.Point(356, 76);
             this.cboProductionFactory.MaxDropDownItems = 6;
@@ -1734,11 +1734,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtStandards
             // 
-            this.txtStandards.FoucDownContrl = this.cboUnit;
-            this.txtStandards.FoucEnterContrl = null;
-            this.txtStandards.FoucLeftContrl = null;
-            this.txtStandards.FoucRightContrl = null;
-            this.txtStandards.FoucUpContrl = this.txtLicenseTitle;
+            this.txtStandards.FocusDownControl = this.cboUnit;
+            this.txtStandards.FocusEnterControl = null;
+            this.txtStandards.FocusLeftControl = null;
+            this.txtStandards.FocusRightControl = null;
+            this.txtStandards.FocusUpControl = this.txtLicenseTitle;
             this.txtStandards.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.txtStandards.Location = new System.Drawing.Point(79, 106);
             this.txtStandards.Name = "txtStandards";
@@ -1749,7 +1749,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.cboUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboUnit.FormattingEnabled = true;
-            this.cboUnit.FoucEnterContrl = this.txtBatchNumber;
+            this.cboUnit.FocusEnterControl = this.txtBatchNumber;
             this.cboUnit.Location = new System.Drawing.Point(80, 133);
             this.cboUnit.Name = "cboUnit";
             this.cboUnit.Size = new System.Drawing.Size(84, 20);
@@ -1758,11 +1758,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtBatchNumber
             // 
-            this.txtBatchNumber.FoucDownContrl = this.dtpProductionDate;
-            this.txtBatchNumber.FoucEnterContrl = this.dtpProductionDate;
-            this.txtBatchNumber.FoucLeftContrl = this.cboUnit;
-            this.txtBatchNumber.FoucRightContrl = this.nebPrice;
-            this.txtBatchNumber.FoucUpContrl = this.cboUnit;
+            this.txtBatchNumber.FocusDownControl = this.dtpProductionDate;
+            this.txtBatchNumber.FocusEnterControl = this.dtpProductionDate;
+            this.txtBatchNumber.FocusLeftControl = this.cboUnit;
+            this.txtBatchNumber.FocusRightControl = this.nebPrice;
+            this.txtBatchNumber.FocusUpControl = this.cboUnit;
             this.txtBatchNumber.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.txtBatchNumber.Location = new System.Drawing.Point(79, 20);
             this.txtBatchNumber.Name = "txtBatchNumber";
@@ -1771,11 +1771,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // dtpProductionDate
             // 
-            this.dtpProductionDate.FoucDownContrl = this.dtpEffectiveDate;
-            this.dtpProductionDate.FoucEnterContrl = this.dtpEffectiveDate;
-            this.dtpProductionDate.FoucLeftContrl = this.txtBatchNumber;
-            this.dtpProductionDate.FoucRightContrl = this.nebCount;
-            this.dtpProductionDate.FoucUpContrl = this.txtBatchNumber;
+            this.dtpProductionDate.FocusDownControl = this.dtpEffectiveDate;
+            this.dtpProductionDate.FocusEnterControl = this.dtpEffectiveDate;
+            this.dtpProductionDate.FocusLeftControl = this.txtBatchNumber;
+            this.dtpProductionDate.FocusRightControl = this.nebCount;
+            this.dtpProductionDate.FocusUpControl = this.txtBatchNumber;
             this.dtpProductionDate.Location = new System.Drawing.Point(79, 47);
             this.dtpProductionDate.Name = "dtpProductionDate";
             this.dtpProductionDate.Size = new System.Drawing.Size(121, 27);
@@ -1784,11 +1784,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // dtpEffectiveDate
             // 
-            this.dtpEffectiveDate.FoucDownContrl = this.nebPrice;
-            this.dtpEffectiveDate.FoucEnterContrl = this.nebPrice;
-            this.dtpEffectiveDate.FoucLeftContrl = this.dtpProductionDate;
-            this.dtpEffectiveDate.FoucRightContrl = this.nebPrice;
-            this.dtpEffectiveDate.FoucUpContrl = this.dtpProductionDate;
+            this.dtpEffectiveDate.FocusDownControl = this.nebPrice;
+            this.dtpEffectiveDate.FocusEnterControl = this.nebPrice;
+            this.dtpEffectiveDate.FocusLeftControl = this.dtpProductionDate;
+            this.dtpEffectiveDate.FocusRightControl = this.nebPrice;
+            this.dtpEffectiveDate.FocusUpControl = this.dtpProductionDate;
             this.dtpEffectiveDate.Location = new System.Drawing.Point(78, 80);
             this.dtpEffectiveDate.Name = "dtpEffectiveDate";
             this.dtpEffectiveDate.Size = new System.Drawing.Size(121, 26);
@@ -1799,11 +1799,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.nebPrice.BackColor = System.Drawing.Color.LemonChiffon;
             this.nebPrice.DecimalLength = 2;
-            this.nebPrice.FoucDownContrl = this.nebCount;
-            this.nebPrice.FoucEnterContrl = this.nebCount;
-            this.nebPrice.FoucLeftContrl = this.txtBatchNumber;
-            this.nebPrice.FoucRightContrl = this.nebCount;
-            this.nebPrice.FoucUpContrl = this.dtpEffectiveDate;
+            this.nebPrice.FocusDownControl = this.nebCount;
+            this.nebPrice.FocusEnterControl = this.nebCount;
+            this.nebPrice.FocusLeftControl = this.txtBatchNumber;
+            this.nebPrice.FocusRightControl = this.nebCount;
+            this.nebPrice.FocusUpControl = this.dtpEffectiveDate;
             this.nebPrice.Location = new System.Drawing.Point(78, 121);
             this.nebPrice.Name = "nebPrice";
             this.nebPrice.Size = new System.Drawing.Size(119, 21);
@@ -1813,11 +1813,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // nebCount
             // 
             this.nebCount.BackColor = System.Drawing.Color.LemonChiffon;
-            this.nebCount.FoucDownContrl = this.nebOutPrice;
-            this.nebCount.FoucEnterContrl = this.nebOutPrice;
-            this.nebCount.FoucLeftContrl = this.dtpProductionDate;
-            this.nebCount.FoucRightContrl = this.nebMinStorage;
-            this.nebCount.FoucUpContrl = this.nebPrice;
+            this.nebCount.FocusDownControl = this.nebOutPrice;
+            this.nebCount.FocusEnterControl = this.nebOutPrice;
+            this.nebCount.FocusLeftControl = this.dtpProductionDate;
+            this.nebCount.FocusRightControl = this.nebMinStorage;
+            this.nebCount.FocusUpControl = this.nebPrice;
             this.nebCount.Location = new System.Drawing.Point(78, 155);
             this.nebCount.Name = "nebCount";
             this.nebCount.Size = new System.Drawing.Size(119, 21);
@@ -1828,11 +1828,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.nebOutPrice.BackColor = System.Drawing.Color.Empty;
             this.nebOutPrice.DecimalLength = 2;
             this.nebOutPrice.Enabled = false;
-            this.nebOutPrice.FoucDownContrl = this.nebMinStorage;
-            this.nebOutPrice.FoucEnterContrl = this.nebMinStorage;
-            this.nebOutPrice.FoucLeftContrl = this.dtpEffectiveDate;
-            this.nebOutPrice.FoucRightContrl = this.nebMinStorage;
-            this.nebOutPrice.FoucUpContrl = this.nebCount;
+            this.nebOutPrice.FocusDownControl = this.nebMinStorage;
+            this.nebOutPrice.FocusEnterControl = this.nebMinStorage;
+            this.nebOutPrice.FocusLeftControl = this.dtpEffectiveDate;
+            this.nebOutPrice.FocusRightControl = this.nebMinStorage;
+            this.nebOutPrice.FocusUpControl = this.nebCount;
             this.nebOutPrice.Location = new System.Drawing.Point(359, 14);
             this.nebOutPrice.Name = "nebOutPrice";
             this.nebOutPrice.Size = new System.Drawing.Size(80, 21);
@@ -1841,11 +1841,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // nebMinStorage
             // 
-            this.nebMinStorage.FoucDownContrl = this.nebMaxStorage;
-            this.nebMinStorage.FoucEnterContrl = this.nebMaxStorage;
-            this.nebMinStorage.FoucLeftContrl = this.cboUnit;
-            this.nebMinStorage.FoucRightContrl = this.txtFractionBase;
-            this.nebMinStorage.FoucUpContrl = this.txtStandards;
+            this.nebMinStorage.FocusDownControl = this.nebMaxStorage;
+            this.nebMinStorage.FocusEnterControl = this.nebMaxStorage;
+            this.nebMinStorage.FocusLeftControl = this.cboUnit;
+            this.nebMinStorage.FocusRightControl = this.txtFractionBase;
+            this.nebMinStorage.FocusUpControl = this.txtStandards;
             this.nebMinStorage.Location = new System.Drawing.Point(81, 33);
             this.nebMinStorage.Name = "nebMinStorage";
             this.nebMinStorage.Size = new System.Drawing.Size(116, 21);
@@ -1853,11 +1853,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // nebMaxStorage
             // 
-            this.nebMaxStorage.FoucDownContrl = this.txtFractionBase;
-            this.nebMaxStorage.FoucEnterContrl = this.txtFractionBase;
-            this.nebMaxStorage.FoucLeftContrl = this.nebMinStorage;
-            this.nebMaxStorage.FoucRightContrl = this.txtDiscount;
-            this.nebMaxStorage.FoucUpContrl = this.nebMinStorage;
+            this.nebMaxStorage.FocusDownControl = this.txtFractionBase;
+            this.nebMaxStorage.FocusEnterControl = this.txtFractionBase;
+            this.nebMaxStorage.FocusLeftControl = this.nebMinStorage;
+            this.nebMaxStorage.FocusRightControl = this.txtDiscount;
+            this.nebMaxStorage.FocusUpControl = this.nebMinStorage;
             this.nebMaxStorage.Location = new System.Drawing.Point(81, 97);
             this.nebMaxStorage.Name = "nebMaxStorage";
             this.nebMaxStorage.Size = new System.Drawing.Size(116, 21);
@@ -1865,11 +1865,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtFractionBase
             // 
-            this.txtFractionBase.FoucDownContrl = this.txtDiscount;
-            this.txtFractionBase.FoucEnterContrl = this.txtDiscount;
-            this.txtFractionBase.FoucLeftContrl = this.nebMinStorage;
-            this.txtFractionBase.FoucRightContrl = this.nebMaxStorage;
-            this.txtFractionBase.FoucUpContrl = this.nebMaxStorage;
+            this.txtFractionBase.FocusDownControl = this.txtDiscount;
+            this.txtFractionBase.FocusEnterControl = this.txtDiscount;
+            this.txtFractionBase.FocusLeftControl = this.nebMinStorage;
+            this.txtFractionBase.FocusRightControl = this.nebMaxStorage;
+            this.txtFractionBase.FocusUpControl = this.nebMaxStorage;
             this.txtFractionBase.Location = new System.Drawing.Point(355, 36);
             this.txtFractionBase.Name = "txtFractionBase";
             this.txtFractionBase.Size = new System.Drawing.Size(81, 21);
@@ -1893,11 +1893,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtLicenseTitle
             // 
-            this.txtLicenseTitle.FoucDownContrl = this.txtStandards;
-            this.txtLicenseTitle.FoucEnterContrl = null;
-            this.txtLicenseTitle.FoucLeftContrl = this.txtChsCode;
-            this.txtLicenseTitle.FoucRightContrl = null;
-            this.txtLicenseTitle.FoucUpContrl = this.mcbName;
+            this.txtLicenseTitle.FocusDownControl = this.txtStandards;
+            this.txtLicenseTitle.FocusEnterControl = null;
+            this.txtLicenseTitle.FocusLeftControl = this.txtChsCode;
+            this.txtLicenseTitle.FocusRightControl = null;
+            this.txtLicenseTitle.FocusUpControl = this.mcbName;
             this.txtLicenseTitle.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.txtLicenseTitle.Location = new System.Drawing.Point(79, 79);
             this.txtLicenseTitle.Name = "txtLicenseTitle";
@@ -1907,11 +1907,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // txtChsCode
             // 
             this.txtChsCode.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
-            this.txtChsCode.FoucDownContrl = null;
-            this.txtChsCode.FoucEnterContrl = this.txtLicenseTitle;
-            this.txtChsCode.FoucLeftContrl = this.mcbName;
-            this.txtChsCode.FoucRightContrl = this.txtLicenseTitle;
-            this.txtChsCode.FoucUpContrl = this.cboMdcType;
+            this.txtChsCode.FocusDownControl = null;
+            this.txtChsCode.FocusEnterControl = this.txtLicenseTitle;
+            this.txtChsCode.FocusLeftControl = this.mcbName;
+            this.txtChsCode.FocusRightControl = this.txtLicenseTitle;
+            this.txtChsCode.FocusUpControl = this.cboMdcType;
             this.txtChsCode.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.txtChsCode.Location = new System.Drawing.Point(356, 48);
             this.txtChsCode.Name = "txtChsCode";
@@ -1921,11 +1921,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // mcbName
             // 
             this.mcbName.BackColor = System.Drawing.Color.LemonChiffon;
-            this.mcbName.FoucDownContrl = this.txtLicenseTitle;
-            this.mcbName.FoucEnterContrl = this.txtChsCode;
-            this.mcbName.FoucLeftContrl = this.cboMdcType;
-            this.mcbName.FoucRightContrl = this.txtChsCode;
-            this.mcbName.FoucUpContrl = this.txtBarCode;
+            this.mcbName.FocusDownControl = this.txtLicenseTitle;
+            this.mcbName.FocusEnterControl = this.txtChsCode;
+            this.mcbName.FocusLeftControl = this.cboMdcType;
+            this.mcbName.FocusRightControl = this.txtChsCode;
+            this.mcbName.FocusUpControl = this.txtBarCode;
             this.mcbName.ImeMode = System.Windows.Forms.ImeMode.Hangul;
             this.mcbName.Location = new System.Drawing.Point(79, 52);
             this.mcbName.Name = "mcbName";
@@ -1937,7 +1937,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.cboMdcType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboMdcType.FormattingEnabled = true;
-            this.cboMdcType.FoucEnterContrl = this.mcbName;
+            this.cboMdcType.FocusEnterControl = this.mcbName;
             this.cboMdcType.Location = new System.Drawing.Point(356, 19);
             this.cboMdcType.Name = "cboMdcType";
             this.cboMdcType.Size = new System.Drawing.Size(92, 20);
@@ -1948,11 +1948,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.txtBarCode.BackColor = System.Drawing.Color.LemonChiffon;
             this.txtBarCode.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
-            this.txtBarCode.FoucDownContrl = this.mcbName;
-            this.txtBarCode.FoucEnterContrl = this.cboMdcType;
-            this.txtBarCode.FoucLeftContrl = null;
-            this.txtBarCode.FoucRightContrl = null;
-            this.txtBarCode.FoucUpContrl = null;
+            this.txtBarCode.FocusDownControl = this.mcbName;
+            this.txtBarCode.FocusEnterControl = this.cboMdcType;
+            this.txtBarCode.FocusLeftControl = null;
+            this.txtBarCode.FocusRightControl = null;
+            this.txtBarCode.FocusUpControl = null;
             this.txtBarCode.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.txtBarCode.Location = new System.Drawing.Point(79, 24);
             this.txtBarCode.Name = "txtBarCode";
@@ -1966,11 +1966,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboSupplyFactory.DisplayMember = "Name";
             this.cboSupplyFactory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.cboSupplyFactory.FormattingEnabled = true;
-            this.cboSupplyFactory.FoucDownContrl = this.dtpInDate;
-            this.cboSupplyFactory.FoucEnterContrl = this.cboUnit;
-            this.cboSupplyFactory.FoucLeftContrl = this.txtStandards;
-            this.cboSupplyFactory.FoucRightContrl = this.cboUnit;
-            this.cboSupplyFactory.FoucUpContrl = null;
+            this.cboSupplyFactory.FocusDownControl = this.dtpInDate;
+            this.cboSupplyFactory.FocusEnterControl = this.cboUnit;
+            this.cboSupplyFactory.FocusLeftControl = this.txtStandards;
+            this.cboSupplyFactory.FocusRightControl = this.cboUnit;
+            this.cboSupplyFactory.FocusUpControl = null;
             this.cboSupplyFactory.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.cboSupplyFactory.Location = new System.Drawing.Point(356, 102);
             this.cboSupplyFactory.MaxDropDownItems = 6;
@@ -1997,7 +1997,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             this.cboDrugForm.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboDrugForm.FormattingEnabled = true;
-            this.cboDrugForm.FoucEnterContrl = this.txtBatchNumber;
+            this.cboDrugForm.FocusEnterControl = this.txtBatchNumber;
             this.cboDrugForm.Location = new System.Drawing.Point(356, 132);
             this.cboDrugForm.Name = "cboDrugForm";
             this.cboDrugForm.Size = new System.Drawing.Size(92, 20);
@@ -2075,11 +2075,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // 
             // txtBarCodeOld
             // 
-            this.txtBarCodeOld.FoucDownContrl = null;
-            this.txtBarCodeOld.FoucEnterContrl = null;
-            this.txtBarCodeOld.FoucLeftContrl = null;
-            this.txtBarCodeOld.FoucRightContrl = null;
-            this.txtBarCodeOld.FoucUpContrl = null;
+            this.txtBarCodeOld.FocusDownControl = null;
+            this.txtBarCodeOld.FocusEnterControl = null;
+            this.txtBarCodeOld.FocusLeftControl = null;
+            this.txtBarCodeOld.FocusRightControl = null;
+            this.txtBarCodeOld.FocusUpControl = null;
             this.txtBarCodeOld.Location = new System.Drawing.Point(201, 48);
             this.txtBarCodeOld.Name = "txtBarCodeOld";
             this.txtBarCodeOld.Size = new System.Drawing.Size(58, 21);
@@ -2089,11 +2089,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // txtWorker
             // 
             this.txtWorker.Enabled = false;
-            this.txtWorker.FoucDownContrl = null;
-            this.txtWorker.FoucEnterContrl = null;
-            this.txtWorker.FoucLeftContrl = null;
-            this.txtWorker.FoucRightContrl = null;
-            this.txtWorker.FoucUpContrl = null;
+            this.txtWorker.FocusDownControl = null;
+            this.txtWorker.FocusEnterControl = null;
+            this.txtWorker.FocusLeftControl = null;
+            this.txtWorker.FocusRightControl = null;
+            this.txtWorker.FocusUpControl = null;
             this.txtWorker.Location = new System.Drawing.Point(80, 159);
             this.txtWorker.Name = "txtWorker";
             this.txtWorker.Size = new System.Drawing.Size(118, 21);

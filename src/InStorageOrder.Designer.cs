@@ -273,11 +273,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboSupplyFactory.DisplayMember = "Name";
             this.cboSupplyFactory.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
             this.cboSupplyFactory.FormattingEnabled = true;
-            this.cboSupplyFactory.FoucDownContrl = null;
-            this.cboSupplyFactory.FoucEnterContrl = null;
-            this.cboSupplyFactory.FoucLeftContrl = null;
-            this.cboSupplyFactory.FoucRightContrl = null;
-            this.cboSupplyFactory.FoucUpContrl = null;
+            this.cboSupplyFactory.FocusDownControl = null;
+            this.cboSupplyFactory.FocusEnterControl = null;
+            this.cboSupplyFactory.FocusLeftControl = null;
+            this.cboSupplyFactory.FocusRightControl = null;
+            this.cboSupplyFactory.FocusUpControl = null;
             this.cboSupplyFactory.ImeMode = System.Windows.Forms.ImeMode.Disable;
             this.cboSupplyFactory.Location = new System.Drawing.Point(345, 65);
             this.cboSupplyFactory.MaxDropDownItems = 6;

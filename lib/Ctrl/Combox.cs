@@ -18,16 +18,16 @@ namespace CalmeVik.BRIMETEC.Ctrl
             container.Add(this);
         }
 
-        public Control FoucUpContrl { get; set; }
-        public Control FoucDownContrl { get; set; }
-        public Control FoucLeftContrl { get; set; }
-        public Control FoucRightContrl { get; set; }
-        public Control FoucEnterContrl { get; set; }
+        public Control FocusUpControl { get; set; }
+        public Control FocusDownControl { get; set; }
+        public Control FocusLeftControl { get; set; }
+        public Control FocusRightControl { get; set; }
+        public Control FocusEnterControl { get; set; }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
             if (FocusMove.Move(e.KeyData, SelectionStart, SelectionStart + SelectionLength, Text.Length,
-                FoucUpContrl, FoucDownContrl, FoucLeftContrl, FoucRightContrl, FoucEnterContrl))
+                FocusUpControl, FocusDownControl, FocusLeftControl, FocusRightControl, FocusEnterControl))
             {
                 e.Handled = e.SuppressKeyPress = true;
                 return;

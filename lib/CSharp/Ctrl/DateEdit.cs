@@ -11,11 +11,11 @@ namespace CalmeVik.CSharp.Ctrl
         private readonly MaskedTextBox box = new MaskedTextBox("0000-00-00");
         private readonly ErrorProvider error = new ErrorProvider();
 
-        public Control FoucUpContrl { get; set; }
-        public Control FoucDownContrl { get; set; }
-        public Control FoucLeftContrl { get; set; }
-        public Control FoucRightContrl { get; set; }
-        public Control FoucEnterContrl { get; set; }
+        public Control FocusUpControl { get; set; }
+        public Control FocusDownControl { get; set; }
+        public Control FocusLeftControl { get; set; }
+        public Control FocusRightControl { get; set; }
+        public Control FocusEnterControl { get; set; }
 
         public DateEdit()
         {
@@ -25,7 +25,7 @@ namespace CalmeVik.CSharp.Ctrl
             box.KeyDown += (sender, e) =>
             {
                 if (FocusMove.Move(e.KeyData, box.SelectionStart, box.SelectionStart + box.SelectionLength, box.TextLength,
-                    FoucUpContrl, FoucDownContrl, FoucLeftContrl, FoucRightContrl, FoucEnterContrl))
+                    FocusUpControl, FocusDownControl, FocusLeftControl, FocusRightControl, FocusEnterControl))
                     e.Handled = e.SuppressKeyPress = true;
             };
             Controls.Add(box);

@@ -22,7 +22,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// <summary>
         /// ShowData treats this, like DateTime.MinValue, as an unset planned date.
         /// </summary>
-        private const string DEFALT_DATE = "1753-01-01";
+        private const string DEFAULT_DATE = "1753-01-01";
 
         #region “编辑”构造函数和成员函数
         /// <summary>
@@ -243,9 +243,9 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 this.txtWorker.Text = inChsStorage.Worker;
             }
-            // Both DateTime.MinValue and DEFALT_DATE count as no date, and today's date is shown
+            // Both DateTime.MinValue and DEFAULT_DATE count as no date, and today's date is shown
             // instead.
-            if((inChsStorage.InDate.ToString("yyyy-MM-dd") != "0001-01-01") && (inChsStorage.InDate.ToString("yyyy-MM-dd") != DEFALT_DATE))
+            if((inChsStorage.InDate.ToString("yyyy-MM-dd") != "0001-01-01") && (inChsStorage.InDate.ToString("yyyy-MM-dd") != DEFAULT_DATE))
             {
                 this.dtpInDate.Value = inChsStorage.InDate;
             }else
@@ -491,9 +491,9 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 // The && means the batch is inserted only when the room update reports rows. The
                 // history insert and the planned-record delete run only when both calls succeed.
-                if (inStorageFCD.UpdateMdcChsRoom(chsRoom) > 0 && inStorageFCD.IntertMdcChsBatch(chsBatch) > 0)
+                if (inStorageFCD.UpdateMdcChsRoom(chsRoom) > 0 && inStorageFCD.InsertMdcChsBatch(chsBatch) > 0)
                 {
-                    inStorageFCD.InstorageDeleteChsBatch(chsRoom.ID);
+                    inStorageFCD.InStorageDeleteChsBatch(chsRoom.ID);
 
                     inStorageFCD.InsertInChsStorageHistory(chsStorageHistory);
                     inStorageFCD.DeleteInChsStorage(chsRoom.ID, chsRoom.Name, this.lblNo.Text);
@@ -527,7 +527,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                             storageManageFCD.InsertMdcChsPrice(price);
                         }
                     }
-                    if (inStorageFCD.IntertMdcChsBatch(chsBatch) > 0)
+                    if (inStorageFCD.InsertMdcChsBatch(chsBatch) > 0)
                     {
                         inStorageFCD.InsertInChsStorageHistory(chsStorageHistory);
                         // The planned record still carries the ID typed in the form, not the

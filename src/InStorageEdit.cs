@@ -16,7 +16,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// This is the placeholder stored for an unset date. ShowData treats it and
         /// DateTime.MinValue ("0001-01-01") as "no date".
         /// </summary>
-        private const string DEFALT_DATE = "1753-01-01";
+        private const string DEFAULT_DATE = "1753-01-01";
         //入库药品
         public CalmeVik.BRIMETEC.Model.InStorageView CurInStorageView = new CalmeVik.BRIMETEC.Model.InStorageView();
         
@@ -382,7 +382,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboUnit.Tag = inStorage.UnitCode;
 
             //----------------批次入库---------------
-            if ((inStorage.InDate.ToString("yyyy-MM-dd") != "0001-01-01") & (inStorage.InDate.ToString("yyyy-MM-dd") != DEFALT_DATE))
+            if ((inStorage.InDate.ToString("yyyy-MM-dd") != "0001-01-01") & (inStorage.InDate.ToString("yyyy-MM-dd") != DEFAULT_DATE))
             {
                 this.dtpInDate.Value = inStorage.InDate;
             }
@@ -393,11 +393,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.txtBatchNumber.Text = inStorage.BatchNumber;
             // If the date is unset, the DateEdit keeps the empty-mask text it had before this
             // call.
-            if ((inStorage.EffectiveDate.ToString("yyyy-MM-dd") != DEFALT_DATE) && (inStorage.EffectiveDate.ToString("yyyy-MM-dd") != "0001-01-01"))
+            if ((inStorage.EffectiveDate.ToString("yyyy-MM-dd") != DEFAULT_DATE) && (inStorage.EffectiveDate.ToString("yyyy-MM-dd") != "0001-01-01"))
             {
                 dtpEffectiveDate.Value = inStorage.EffectiveDate.ToString("yyyy-MM-dd");
             }
-            if ((inStorage.ProductionDate.ToString("yyyy-MM-dd") != DEFALT_DATE) && (inStorage.ProductionDate.ToString("yyyy-MM-dd") != "0001-01-01"))
+            if ((inStorage.ProductionDate.ToString("yyyy-MM-dd") != DEFAULT_DATE) && (inStorage.ProductionDate.ToString("yyyy-MM-dd") != "0001-01-01"))
             {
                 dtpProductionDate.Value = inStorage.ProductionDate.ToString("yyyy-MM-dd");
             }
@@ -467,7 +467,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     // InStorageDeleteMdcBatch is called only in this branch, where the barcode
                     // already had a room row. It comes after the new batch is inserted and before
                     // history is written.
-                    if (inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                    if (inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                     {
                         //门诊药局入库
                         inStorageFCD.InStorageDeleteMdcBatch(mdcRoom.BarCode);
@@ -484,7 +484,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 if (inStorageFCD.InsertMdcRoom(mdcRoom) > 0)
                 {
-                    if (inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                    if (inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                     {
 
                         //记入到药品入库记录表中
@@ -520,12 +520,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // batch
             inStorage.BatchNumber = CurInStorageView.BatchNumber = this.txtBatchNumber.Text;
             // The DateEdit value is a string. "    -  -" is its empty-mask text, as set in the
-            // designer. Both that and "0001-01-01" are stored as DEFALT_DATE. Any other text goes
+            // designer. Both that and "0001-01-01" are stored as DEFAULT_DATE. Any other text goes
             // to DateTime.Parse, so a partly typed date throws, and the catch in btnSave_Click or
             // btnOK_Click reports it.
             if ((this.dtpEffectiveDate.Value.Equals("0001-01-01")) | (this.dtpEffectiveDate.Value.Equals("    -  -")))
             {
-                inStorage.EffectiveDate = CurInStorageView.EffectiveDate = DateTime.Parse(DEFALT_DATE);
+                inStorage.EffectiveDate = CurInStorageView.EffectiveDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {
@@ -533,7 +533,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             }
             if (this.dtpProductionDate.Value.Equals("0001-01-01") | this.dtpProductionDate.Value.Equals("    -  -"))
             {
-                inStorage.ProductionDate = CurInStorageView.ProductionDate = DateTime.Parse(DEFALT_DATE);
+                inStorage.ProductionDate = CurInStorageView.ProductionDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {
@@ -621,7 +621,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             inStorage.BatchNumber = this.txtBatchNumber.Text;
             if ((this.dtpEffectiveDate.Value.Equals("0001-01-01")) | (this.dtpEffectiveDate.Value.Equals("    -  -")))
             {
-                inStorage.EffectiveDate = DateTime.Parse(DEFALT_DATE);
+                inStorage.EffectiveDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {
@@ -629,7 +629,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             }
             if (this.dtpProductionDate.Value.Equals("0001-01-01") | this.dtpProductionDate.Value.Equals("    -  -"))
             {
-                inStorage.ProductionDate = DateTime.Parse(DEFALT_DATE);
+                inStorage.ProductionDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {
@@ -713,7 +713,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             mdcBatch.OutPrice = float.Parse(this.nebOutPrice.Text);
             if ((this.dtpEffectiveDate.Value.Equals("0001-01-01")) | (this.dtpEffectiveDate.Value.Equals("    -  -")))
             {
-                mdcBatch.EffectiveDate = DateTime.Parse(DEFALT_DATE);
+                mdcBatch.EffectiveDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {
@@ -721,7 +721,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             }
             if (this.dtpProductionDate.Value.Equals("0001-01-01") | this.dtpProductionDate.Value.Equals("    -  -"))
             {
-                mdcBatch.ProductionDate = DateTime.Parse(DEFALT_DATE);
+                mdcBatch.ProductionDate = DateTime.Parse(DEFAULT_DATE);
             }
             else
             {

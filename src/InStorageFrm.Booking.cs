@@ -367,7 +367,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 // row. The batch delete, history and pending-line removal run only if both calls
                 // succeed, so a failure leaves the pending line in place for another attempt. The
                 // batch delete is keyed by bar code and runs after the new batch insert.
-                if (inStorageFCD.UpdateMdcRoomInfo(mdcRoom) > 0 && inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                if (inStorageFCD.UpdateMdcRoomInfo(mdcRoom) > 0 && inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                 {
                     inStorageFCD.InStorageDeleteMdcBatch(mdcRoom.BarCode);    
                     inStorageFCD.InsertInStorageHistory(inStorageHistory);
@@ -380,7 +380,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 // The && stops the batch insert when the stock insert affects no rows. History and
                 // pending-line removal need both calls to succeed.
-                if (inStorageFCD.InsertMdcRoom(mdcRoom) > 0 &&  inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                if (inStorageFCD.InsertMdcRoom(mdcRoom) > 0 &&  inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                 {
                     inStorageFCD.InsertInStorageHistory(inStorageHistory);
                     inStorageFCD.DeleteInStorage( mdcRoom.BarCode, mdcRoom.Name,txtId.Text );
@@ -448,7 +448,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                     // stock before the batch is inserted. The view-based overload and the
                     // new-stock branch insert the quantity unchanged.
                     ToMdcBatchStorage(mdcBatch);
-                    if (inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                    if (inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                     {
                         // The batch delete by bar code runs after the new batch is inserted; keep
                         // this order in line with the view-based overload.
@@ -463,7 +463,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             }
             else//插入下room 记录 ,插入batch,入room记录,删除inStorage
             {
-                if (inStorageFCD.InsertMdcRoom(mdcRoom) > 0 && inStorageFCD.IntertMdcBatch(mdcBatch) > 0)
+                if (inStorageFCD.InsertMdcRoom(mdcRoom) > 0 && inStorageFCD.InsertMdcBatch(mdcBatch) > 0)
                 {
                     inStorageFCD.InsertInStorageHistory(inStorageHistory);
                     inStorageFCD.DeleteInStorage(mdcRoom.BarCode, mdcRoom.Name, txtId.Text);
@@ -594,9 +594,9 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 // The batch delete, history and pending-line removal run only when both the update
                 // and the batch insert affect rows.
-                if (inStorageFCD.UpdateMdcChsRoomInfo(mdcChsRoom)>0 && inStorageFCD.IntertMdcChsBatch(mdcChsBatch)>0)
+                if (inStorageFCD.UpdateMdcChsRoomInfo(mdcChsRoom)>0 && inStorageFCD.InsertMdcChsBatch(mdcChsBatch)>0)
                 {
-                    inStorageFCD.InstorageDeleteChsBatch(mdcChsRoom.ID);
+                    inStorageFCD.InStorageDeleteChsBatch(mdcChsRoom.ID);
                      inStorageFCD.InsertInChsStorageHistory(inChsStorageHistory);
                
                     inStorageFCD.DeleteInChsStorage(mdcChsRoom.ID, mdcChsRoom.Name,txtId.Text);   
@@ -613,7 +613,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 // Choosing No writes nothing and leaves the pending line in place.
                 if (dr == DialogResult.Yes)
                 {
-                    if (inStorageFCD.InsertMdcChsRoom(mdcChsRoom) > 0 && inStorageFCD.IntertMdcChsBatch(mdcChsBatch) > 0)
+                    if (inStorageFCD.InsertMdcChsRoom(mdcChsRoom) > 0 && inStorageFCD.InsertMdcChsBatch(mdcChsBatch) > 0)
                     {
                         inStorageFCD.InsertInChsStorageHistory(inChsStorageHistory);    
                         // An empty ID is passed because the pending line was recorded before this

@@ -19,7 +19,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
             // 按钮栏
             this.panel1 = new Panel { Dock = DockStyle.Top, Height = 36 };
-            this.btnInStorageOder = new Button { Name = "btnInStorageOder", Text = "新单" };
+            this.btnInStorageOrder = new Button { Name = "btnInStorageOrder", Text = "新单" };
             this.btnCancel = new Button { Name = "btnCancel", Text = "取消" };
             this.btnInStorageFind = new Button { Name = "btnInStorageFind", Text = "查单" };
             this.btnLoadInPlan = new Button { Name = "btnLoadInPlan", Text = "载入计划" };
@@ -30,7 +30,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.btnFind = new Button { Name = "btnFind", Text = "查询" };
             this.btnReport = new Button { Name = "btnReport", Text = "报表" };
             this.chkNewDataBase = new CheckBox { Name = "chkNewDataBase", Text = "建库", AutoSize = true };
-            Control[] tools = { btnInStorageOder, btnCancel, btnInStorageFind, btnLoadInPlan, btnInExcel, btnExcel, btnCheck, btnInStorage, btnFind, btnReport, chkNewDataBase };
+            Control[] tools = { btnInStorageOrder, btnCancel, btnInStorageFind, btnLoadInPlan, btnInExcel, btnExcel, btnCheck, btnInStorage, btnFind, btnReport, chkNewDataBase };
             for (int i = 0; i < tools.Length; i++)
             {
                 tools[i].Location = new System.Drawing.Point(8 + i * 82, 6);
@@ -166,7 +166,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.btnExcel.Click += new System.EventHandler(this.btnExcel_Click);
             this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
             this.btnDictionary.Click += new System.EventHandler(this.btnDictionary_Click);
-            this.btnInStorageOder.Click += new System.EventHandler(this.btnInStorageOder_Click);
+            this.btnInStorageOrder.Click += new System.EventHandler(this.btnInStorageOrder_Click);
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             this.btnReport.Click += new System.EventHandler(this.btnReport_Click);
             this.btnFirst.Click += new System.EventHandler(this.btnFirst_Click);

@@ -587,7 +587,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 if (e.KeyCode == Keys.Enter)
                 {
                     lblSum.Visible = false;
-                    facouCtrl = txtBarCode;
+                    focusCtrl = txtBarCode;
                     // The barcode is trimmed. The Chinese-code box below is not trimmed, so spaces
                     // around a code there change the search.
                     var barCode = txtBarCode.Text.Trim();
@@ -681,7 +681,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 if (e.KeyCode == Keys.Enter)
                 {
                     lblSum.Visible = false;
-                    facouCtrl = txtChsCode;
+                    focusCtrl = txtChsCode;
                     var barCode = txtChsCode.Text;
                     var dtb = new DataTable();
                     if (tbcMedicine.SelectedTab.Name == "tabMdcPage")
@@ -914,7 +914,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             // barcode and code boxes.
             if (chkNewDataBase.Checked)
             {
-                btnInStorageOder.Enabled = false;
+                btnInStorageOrder.Enabled = false;
                 btnReport.Enabled = false;
                 btnCancel.Enabled = false;
 
@@ -945,7 +945,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             }
             else
             {
-                btnInStorageOder.Enabled = true;
+                btnInStorageOrder.Enabled = true;
                 btnReport.Enabled = true;
 
                 rdoInStorage.Visible = false;
@@ -987,7 +987,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
         #endregion
 
-        private void btnInStorageOder_Click(object sender, EventArgs e)
+        private void btnInStorageOrder_Click(object sender, EventArgs e)
         {
             // The Western-medicine order list is the default if the tab name matches neither case.
             var query = new InStorageOrder(true);

@@ -75,11 +75,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 {
                     // Adjusts the batch against the existing stock before it is written.
                     ToMdcChsBatchStorage(chsBatch);
-                    if (inStorageFCD.IntertMdcChsBatch(chsBatch) > 0)
+                    if (inStorageFCD.InsertMdcChsBatch(chsBatch) > 0)
                     {
                         // Old batches are deleted only after the new batch insert reports at least
                         // one row, so a failed insert leaves the earlier batches in place.
-                        inStorageFCD.InstorageDeleteChsBatch(chsRoom.ID);
+                        inStorageFCD.InStorageDeleteChsBatch(chsRoom.ID);
                         inStorageFCD.InsertInChsStorageHistory(iInChsStorageHistory);
                         // The pending receipt row is deleted and hidden only after the history is
                         // written; if any insert or update returns zero, the row stays pending and
@@ -95,7 +95,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             {
                 if (inStorageFCD.InsertMdcChsRoom(chsRoom) > 0)
                 {
-                    if (inStorageFCD.IntertMdcChsBatch(chsBatch) > 0)
+                    if (inStorageFCD.InsertMdcChsBatch(chsBatch) > 0)
                     {
                         inStorageFCD.InsertInChsStorageHistory(iInChsStorageHistory);
                         inStorageFCD.DeleteInChsStorage(chsRoom.ID, chsRoom.Name, txtId.Text);
@@ -206,7 +206,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
             txtBarCode.Text = "";
 
-            facouCtrl.Focus();
+            focusCtrl.Focus();
         }
         #endregion
 
@@ -455,7 +455,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
             txtBarCode.Text = "";
 
-            facouCtrl.Focus();
+            focusCtrl.Focus();
         }
         #endregion
 

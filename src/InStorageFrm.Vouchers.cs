@@ -383,12 +383,12 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 
 				#region 生产日期
 				string productionDate=dgveInStorage.Excel_GetCellValue(rowIndex,dgveInStorage.Excel_GetColIndex(dgveInStorage.Columns["ProductionDate"].HeaderText)).Trim();
-				// A blank date falls back to DEFALT_DATE. A non-blank date that fails to parse
+				// A blank date falls back to DEFAULT_DATE. A non-blank date that fails to parse
 				// throws.
 				if(productionDate!="")
 					inStorage.ProductionDate=DateTime.Parse(productionDate);
 				else
-					inStorage.ProductionDate=DateTime.Parse(DEFALT_DATE);
+					inStorage.ProductionDate=DateTime.Parse(DEFAULT_DATE);
 				#endregion
 
 				#region 有效日期
@@ -396,7 +396,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 				if(effectiveDate!="")
 					inStorage.EffectiveDate=DateTime.Parse(effectiveDate);
 				else
-					inStorage.EffectiveDate=DateTime.Parse(DEFALT_DATE);
+					inStorage.EffectiveDate=DateTime.Parse(DEFAULT_DATE);
 				#endregion
 
 				#region 入库日期
@@ -404,7 +404,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 				if(inDate!="")
 					inStorage.InDate=DateTime.Parse(inDate);
 				else
-					inStorage.InDate=DateTime.Parse(DEFALT_DATE);
+					inStorage.InDate=DateTime.Parse(DEFAULT_DATE);
 				#endregion
 
 				#region 获取单位
@@ -496,7 +496,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
 				if(inDate!="")
 					inChsStorage.InDate=DateTime.Parse(inDate);
 				else
-					inChsStorage.InDate=DateTime.Parse(DEFALT_DATE);
+					inChsStorage.InDate=DateTime.Parse(DEFAULT_DATE);
 				#endregion
 
 				#region 获取单位

@@ -50,13 +50,13 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// <summary>
         /// The earliest date SQL Server's datetime type accepts.
         /// </summary>
-        const string DEFALT_DATE = "1753-01-01";
+        const string DEFAULT_DATE = "1753-01-01";
         CompleteHandler handler;
         /// <summary>
         /// 进度回调：经 Completing 转给 Completed 的订阅者
         /// </summary>
         CompleteHandler progress { get { return Completing; } }
-        Control facouCtrl;
+        Control focusCtrl;
         private string MSG_SUM = "总金额：{0}";
         private string MSG_PAGE = "共{0}张";
         private string MSG_REC = "全部:{0}条记录";
@@ -129,7 +129,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         private System.Windows.Forms.ImageList imgButton;
         private System.Windows.Forms.Button btnReport;
         private System.Windows.Forms.Button btnCancel;
-        private System.Windows.Forms.Button btnInStorageOder;
+        private System.Windows.Forms.Button btnInStorageOrder;
         private System.Windows.Forms.Panel pnlPage;
         private System.Windows.Forms.Button btnFirst;
         private System.Windows.Forms.Label lblPages;
@@ -156,8 +156,8 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         private void InitBase()
         {
             this.userFCD.DBCompleted += new CalmeVik.BRIMETEC.Facade.UserFCD.DBCompletedEventHandler(Completing);
-            this.dgveInStorage.ExcelCompelete += new DataGridExtend.ToExcelHandler(Completing);
-            this.dgveInChsStorage.ExcelCompelete += new DataGridExtend.ToExcelHandler(Completing);
+            this.dgveInStorage.ExcelComplete += new DataGridExtend.ToExcelHandler(Completing);
+            this.dgveInChsStorage.ExcelComplete += new DataGridExtend.ToExcelHandler(Completing);
             // This subscribes to a static event; Dispose unsubscribes, so a closed form is not kept.
             ReportTemplate.Completed += new ReportTemplate.CompleteHandler(Completing);
             // Tabs are removed by system settings before Init runs. Init builds grids and trees
@@ -211,7 +211,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             btnCheck.Enabled = false;
             btnInStorage.Enabled = false;
             btnCancel.Enabled = false;
-            btnInStorageOder.Enabled = true;
+            btnInStorageOrder.Enabled = true;
 
             btnInExcel.Enabled = false;
             rdoInStorage.Visible = false;
@@ -260,7 +260,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             btnCheck.Enabled = true;
             btnInStorage.Enabled = SelectStoragePermission.InStorageItem;
             btnCancel.Enabled = true;
-            btnInStorageOder.Enabled = false;
+            btnInStorageOrder.Enabled = false;
 
             btnInExcel.Enabled = true;
             rdoInStorage.Visible = true;
@@ -557,10 +557,10 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// Forwards progress from the database, Excel export and report events to the Completed
         /// subscribers. If nothing is subscribed, it does nothing.
         /// </summary>
-        private void Completing(int present)
+        private void Completing(int percent)
         {
             if (handler != null)
-                handler(present);
+                handler(percent);
         }
 
         #region 用户权限
@@ -675,7 +675,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             mnuItemDelete.Enabled = SelectStoragePermission.Delete;
             mnuFind.Enabled = btnFind.Enabled = SelectStoragePermission.Find;
             chkNewDataBase.Visible = SelectStoragePermission.CreateDB;
-            btnInStorageOder.Visible = btnCancel.Visible = SelectStoragePermission.Order;
+            btnInStorageOrder.Visible = btnCancel.Visible = SelectStoragePermission.Order;
             btnReport.Visible = SelectStoragePermission.Report;
         }
         #endregion
@@ -704,8 +704,8 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         private void Init()
         {
             dtpInStorage.Value = System.DateTime.Now.Date;
-            // facouCtrl starts on the Chinese code box.
-            facouCtrl = txtChsCode;
+            // focusCtrl starts on the Chinese code box.
+            focusCtrl = txtChsCode;
             cboInStorageType.Items.Clear();
             cboInStorageType.ValueMember = "Code";
             cboInStorageType.DisplayMember = "Name";

@@ -26,7 +26,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             InStorageFrm inStorageFrm = new InStorageFrm();
             if (UserLogin.UserID == -1) return null;
             string title = inStorageFrm.Text;
-            inStorageFrm.Completed += present => inStorageFrm.Text = string.Format("{0} - {1}%", title, present);
+            inStorageFrm.Completed += percent => inStorageFrm.Text = string.Format("{0} - {1}%", title, percent);
             return inStorageFrm;
         }
     }

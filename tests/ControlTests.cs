@@ -123,7 +123,7 @@ namespace EnterStorage.Tests
                 grid.Rows.Add("维生素", 4, new DateTime(2027, 1, 2), 1.25m, "Y");
                 form.Controls.Add(grid);
                 form.Show();
-                grid.ExcelCompelete += progress.Add;
+                grid.ExcelComplete += progress.Add;
                 Ui.AnswerFile(path);
                 grid.ToExcel("导出", form);
             });

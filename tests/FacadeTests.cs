@@ -158,7 +158,7 @@ namespace EnterStorage.Tests
             Assert.Equal("02", batch.PriceCode);
             Assert.True(fcd.IsMdcRoomExistBarCode("6901"));
             Assert.Equal(1, fcd.UpdateMdcRoomInfo(room));
-            Assert.Equal(1, fcd.IntertMdcBatch(batch));
+            Assert.Equal(1, fcd.InsertMdcBatch(batch));
             fcd.InStorageDeleteMdcBatch("6901");
             fcd.InsertInStorageHistory(history);
             fcd.DeleteInStorage("6901", "阿莫西林", "RX1");

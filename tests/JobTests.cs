@@ -116,7 +116,7 @@ namespace EnterStorage.Tests
                 Get<TextBox>(form, "txtMemo").Text = "备注" + voucherNo;
                 Click(form, "btnOk_Click");
             });
-            Click(frm, "btnInStorageOder_Click");
+            Click(frm, "btnInStorageOrder_Click");
         }
 
         static void SelectTab(InStorageFrm frm, bool mdc)
@@ -780,7 +780,7 @@ namespace EnterStorage.Tests
                     suppliers = Get<ComboxChsCode>(order, "cboSupplyFactory").Items.Cast<Bind>().Select(b => b.Name).ToArray();
                     Click(order, "btnCancel_Click");
                 });
-                Click(frm, "btnInStorageOder_Click");
+                Click(frm, "btnInStorageOrder_Click");
                 Assert.Contains("赠送", types);
                 Assert.Contains("新供应商", suppliers);
             });

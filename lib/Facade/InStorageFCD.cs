@@ -379,7 +379,7 @@ namespace CalmeVik.BRIMETEC.Facade
             return DBHelper.Insert("MdcRoom", mdcRoom);
         }
 
-        public int IntertMdcBatch(MdcBatch mdcBatch)
+        public int InsertMdcBatch(MdcBatch mdcBatch)
         {
             return DBHelper.Insert("MdcBatch", mdcBatch);
         }
@@ -577,12 +577,12 @@ namespace CalmeVik.BRIMETEC.Facade
             return DBHelper.Insert("MdcChsRoom", mdcChsRoom);
         }
 
-        public int IntertMdcChsBatch(MdcChsBatch mdcChsBatch)
+        public int InsertMdcChsBatch(MdcChsBatch mdcChsBatch)
         {
             return DBHelper.Insert("MdcChsBatch", mdcChsBatch);
         }
 
-        public int InstorageDeleteChsBatch(string id)
+        public int InStorageDeleteChsBatch(string id)
         {
             return DBHelper.Execute("delete from MdcChsBatch where ID=@i and Count<=0", "@i", id);
         }

@@ -7,7 +7,7 @@ namespace CalmeVik.BRIMETEC.Facade
     /// </summary>
     public class UserFCD
     {
-        public delegate void DBCompletedEventHandler(int present);
+        public delegate void DBCompletedEventHandler(int percent);
 
         /// <summary>
         /// 数据库操作进度

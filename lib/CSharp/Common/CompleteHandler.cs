@@ -1,1 +1,1 @@
-namespace CalmeVik.CSharp.Common { public delegate void CompleteHandler(int present); }
+namespace CalmeVik.CSharp.Common { public delegate void CompleteHandler(int percent); }

@@ -12,12 +12,12 @@ namespace CalmeVik.CSharp.Ctrl
     /// </summary>
     public class DataGridExtend : DataGridView
     {
-        public delegate void ToExcelHandler(int present);
+        public delegate void ToExcelHandler(int percent);
 
         /// <summary>
         /// 导出进度（百分比）
         /// </summary>
-        public event ToExcelHandler ExcelCompelete;
+        public event ToExcelHandler ExcelComplete;
 
         private ISheet sheet;
 
@@ -81,11 +81,11 @@ namespace CalmeVik.CSharp.Ctrl
                     else
                         row.CreateCell(i).SetCellValue(Convert.ToString(cell.FormattedValue));
                 }
-                if (ExcelCompelete != null) ExcelCompelete(r * 100 / Rows.Count);
+                if (ExcelComplete != null) ExcelComplete(r * 100 / Rows.Count);
             }
             using (FileStream stream = new FileStream(dialog.FileName, FileMode.Create))
                 workbook.Write(stream);
-            if (ExcelCompelete != null) ExcelCompelete(100);
+            if (ExcelComplete != null) ExcelComplete(100);
         }
 
         /// <summary>

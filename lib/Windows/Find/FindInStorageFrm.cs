@@ -64,9 +64,9 @@ namespace CalmeVik.BRIMETEC.Windows.Find
                 if (columns[i] == "InStorageDate") column.DefaultCellStyle.Format = "yyyy-MM-dd";
                 dgveResult.Columns.Add(column);
             }
-            dgveResult.ExcelCompelete += present =>
+            dgveResult.ExcelComplete += percent =>
             {
-                if (Completed != null) Completed(present);
+                if (Completed != null) Completed(percent);
             };
             lblMsg.Dock = DockStyle.Bottom;
             Controls.AddRange(new Control[] { dgveResult, pnlQuery, lblMsg });

@@ -14,7 +14,7 @@ namespace CalmeVik.BRIMETEC.Windows.Report
     /// </summary>
     public static class ReportTemplate
     {
-        public delegate void CompleteHandler(int present);
+        public delegate void CompleteHandler(int percent);
 
         /// <summary>
         /// 生成报表页的进度
@@ -50,9 +50,9 @@ namespace CalmeVik.BRIMETEC.Windows.Report
             }
         }
 
-        internal static void Completing(int present)
+        internal static void Completing(int percent)
         {
-            if (Completed != null) Completed(present);
+            if (Completed != null) Completed(percent);
         }
     }
 

@@ -227,14 +227,14 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.cboProductionArea.Text = inChsStorage.ProductionArea;
             // Tag holds the lookup code and Text the display name; the ToUI methods read Tag, not
             // Text.
-            this.cboProductionArea.Tag = (string)inChsStorage.ProductionAreaCode;
+            this.cboProductionArea.Tag = inChsStorage.ProductionAreaCode;
             this.txtStandards.Text = inChsStorage.Standards;
             this.cboSupplyFactory.Text = inChsStorage.SupplyFactory;
-            this.cboSupplyFactory.Tag = (string)inChsStorage.SupplyFactoryCode;
+            this.cboSupplyFactory.Tag = inChsStorage.SupplyFactoryCode;
             this.cboMdcType.Text = inChsStorage.Type;
-            this.cboMdcType.Tag = (string)inChsStorage.TypeCode;
+            this.cboMdcType.Tag = inChsStorage.TypeCode;
             this.cboUnit.Text = inChsStorage.Unit;
-            this.cboUnit.Tag = (string)inChsStorage.UnitCode;
+            this.cboUnit.Tag = inChsStorage.UnitCode;
             if (inChsStorage.Worker == "")
             {
                 this.txtWorker.Text = UserLogin.UserName;
@@ -279,7 +279,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             this.nebCount.Text = mdcChsBatchView.Count.ToString();
             this.nebPrice.Text = mdcChsBatchView.InPrice.ToString();
             this.cboSupplyFactory.Text = mdcChsBatchView.SupplyFactory;
-            this.cboSupplyFactory.Tag = (string)mdcChsBatchView.SupplyFactoryCode;
+            this.cboSupplyFactory.Tag = mdcChsBatchView.SupplyFactoryCode;
             this.nebOutPrice.Text = mdcChsBatchView.OutPrice.ToString();
         }
 

@@ -858,14 +858,14 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 if (this.txtBarCode.Text == string.Empty)
                 {
                     this.error.SetError(this.txtBarCode, "条形码不能为空值！");
-                    ((System.Windows.Forms.TextBox)this.txtBarCode).Focus();
+                    this.txtBarCode.Focus();
                     return;
                 }
                 //药品名称非空判断
                 if (this.mcbName.Text == string.Empty)
                 {
                     this.error.SetError(this.mcbName, "名称不能为空值！");
-                    ((System.Windows.Forms.TextBox)this.mcbName).Focus();
+                    this.mcbName.Focus();
                     return;
                 }
 
@@ -1034,14 +1034,14 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
                 if (this.txtBarCode.Text == string.Empty)
                 {
                     this.error.SetError(this.txtBarCode, "条形码不能为空值！");
-                    ((System.Windows.Forms.TextBox)this.txtBarCode).Focus();
+                    this.txtBarCode.Focus();
                     return;
                 }
                 //药品名称非空判断
                 if (this.mcbName.Text == string.Empty)
                 {
                     this.error.SetError(this.mcbName, "名称不能为空值！");
-                    ((System.Windows.Forms.TextBox)this.mcbName).Focus();
+                    this.mcbName.Focus();
                     return;
                 }
                 // The non-short-circuit | evaluates both sides. The right side reads only Text, so

@@ -15,7 +15,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// </summary>
         private void InitMdcChsGrid()
         {
-            ((DataGridView)dgveInChsStorage).Columns.Clear();
+            dgveInChsStorage.Columns.Clear();
 
             // Columns are defined by hand, and each DataPropertyName must match a column of the
             // bound table. Cell lookups elsewhere use the Name values.

@@ -44,7 +44,7 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         /// </summary>
         bool IsInStoraged = true;//入库见标志
         /// <summary>
-        /// Unused in the shown code; fixed-width numeric format with eight zero-padded digits.
+        /// Format of a new Chinese medicine ID: eight zero-padded digits.
         /// </summary>
         const string ID_FORMAT = "00000000";
         /// <summary>
@@ -522,13 +522,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             lblSum.Text = string.Format(MSG_SUM, "0.00");
             lblSum.Visible = true;
             decimal sum = 0;
-            decimal insum;
             foreach(DataGridViewRow dr in dgveInStorage.Rows)
             {
                 if (dr.Visible)
                 {
-                    insum = Convert.ToDecimal(dr.Cells["InSum"].Value);
-                    sum += insum;
+                    sum += Convert.ToDecimal(dr.Cells["InSum"].Value);
                 }
             }
             lblSum.Text = string.Format(MSG_SUM, Math.Round(sum, 2));
@@ -541,13 +539,11 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
             lblSum.Text = string.Format(MSG_SUM, "0.00");
             lblSum.Visible = true;
             decimal sum = 0;
-            decimal insum;
             foreach (DataGridViewRow dr in dgveInChsStorage.Rows)
             {
                 if (dr.Visible)
                 {
-                    insum = Convert.ToDecimal(dr.Cells["InSum"].Value);
-                    sum += insum;
+                    sum += Convert.ToDecimal(dr.Cells["InSum"].Value);
                 }
             }
             lblSum.Text = string.Format(MSG_SUM, Math.Round(sum, 2));

@@ -137,7 +137,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job01_NewVoucher()
+        public void NewVoucherTakesTheNextNumberOfItsKind()
         {
             Db.Reset();
             SeedDictionaries();
@@ -159,7 +159,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job02_Paging()
+        public void Paging()
         {
             Db.Reset();
             SeedDictionaries();
@@ -204,7 +204,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job03_FindVoucher()
+        public void FindVoucherByIDOrInvoiceNumber()
         {
             Db.Reset();
             SeedDictionaries();
@@ -247,7 +247,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job04_AddLine()
+        public void AddLine()
         {
             Db.Reset();
             SeedDictionaries();
@@ -285,7 +285,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job05_EditLine()
+        public void EditLineRewritesCountAndPrice()
         {
             OpenVouchers();
             Ui.Run(() =>
@@ -309,7 +309,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job06_DeleteLine()
+        public void DeleteLine()
         {
             OpenVouchers();
             ChsLine("RZ" + Today + "001", "00000002", "黄芪", 2, 3f);
@@ -370,7 +370,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job07_BrowseAndSearch()
+        public void BrowseAndSearch()
         {
             Db.Reset();
             SeedDictionaries();
@@ -410,7 +410,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job08_Check()
+        public void Check()
         {
             Db.Reset();
             SeedDictionaries();
@@ -449,7 +449,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job09_BookVoucher()
+        public void BookVoucher()
         {
             string id = "RX" + Today + "001";
             OpenVouchers();
@@ -498,7 +498,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job10_LoadPlan()
+        public void LoadPlan()
         {
             Db.Reset();
             SeedDictionaries();
@@ -552,7 +552,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job11_ImportExcel()
+        public void ImportExcel()
         {
             Db.Reset();
             SeedDictionaries();
@@ -591,7 +591,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job12_ExportExcel()
+        public void ExportExcel()
         {
             OpenVouchers();
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xls");
@@ -616,7 +616,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job13_CancelVoucher()
+        public void CancelVoucher()
         {
             Db.Reset();
             SeedDictionaries();
@@ -675,7 +675,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job14_Report()
+        public void ReportPrintsEveryLineAndTheTotal()
         {
             Db.Reset();
             SeedDictionaries();
@@ -701,7 +701,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job15_QueryBookedReceipts()
+        public void QueryBookedReceipts()
         {
             Db.Reset();
             SeedDictionaries();
@@ -747,7 +747,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job16_BaseData()
+        public void BaseData()
         {
             Db.Reset();
             SeedDictionaries();
@@ -797,7 +797,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job17_NewDatabase()
+        public void NewDatabase()
         {
             Db.Reset();
             SeedDictionaries();
@@ -872,7 +872,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job18_Permissions()
+        public void Permissions()
         {
             Db.Reset();
             SeedDictionaries();
@@ -910,7 +910,7 @@ namespace EnterStorage.Tests
         }
 
         [Fact]
-        public void Job19_Progress()
+        public void Progress()
         {
             Db.Reset();
             SeedDictionaries();

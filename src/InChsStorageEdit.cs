@@ -175,10 +175,10 @@ namespace CalmeVik.BRIMETEC.Windows.EnterStorage
         private void CheckPermission()
         {
             UserFCD userFCD = new UserFCD();
-            DataTable returnTalble = userFCD.GetRolePermissionSubCode(UserLogin.RoleID, "Z11");
+            DataTable returnTable = userFCD.GetRolePermissionSubCode(UserLogin.RoleID, "Z11");
             // Role 0 keeps the lookup-list buttons enabled without any "Z11" sub-permission rows;
             // every other role needs at least one row.
-            if ((UserLogin.RoleID != 0) && (returnTalble.Rows.Count <= 0))
+            if ((UserLogin.RoleID != 0) && (returnTable.Rows.Count <= 0))
             {
                 this.btnMdcType.Enabled = false;
                 this.btnProductionArea.Enabled = false;
